@@ -8,10 +8,7 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using OpenNETCF.Media;
 using System.Runtime.InteropServices;          // DllImport
-using OpenNETCF.Windows.Forms;
-using OpenNETCF.WindowsCE;
 using System.IO;
 
 namespace Windows_Mobile_Wiki

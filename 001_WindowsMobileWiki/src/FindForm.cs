@@ -9,7 +9,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using OpenNETCF.Windows.Forms;
 
 namespace Windows_Mobile_Wiki
 {
