@@ -1,0 +1,537 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+// One main window at a time: the wiki code keeps its state in statics.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Windows_Mobile_Wiki.Tests
+{
+    /// <summary>
+    /// The real main window, shown under Xvfb, with its settings (XDG_DATA_HOME) and its wiki in a fresh temp folder.
+    /// </summary>
+    sealed class Desktop : IDisposable
+    {
+        public readonly string Root;
+        public readonly string Settings;
+        public readonly string Wiki;
+        public DesktopWiki Window;
+
+        public Desktop()
+        {
+            Root = Path.Combine(Path.GetTempPath(), "desktopwiki-" + Guid.NewGuid().ToString("N")) + "/";
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Root + "data");
+            Settings = Root + "data/" + WikiCommonServices.APP_NAME + "/";
+            Wiki = Settings + "Wiki/";
+            Directory.CreateDirectory(Wiki);
+            File.WriteAllText(Settings + "preferences.txt", "[Auto Update]\nDISABLE\n");
+            // the shipped one is beside the program, not beside the test runner
+            File.WriteAllText(Settings + "wikistyle.css", "body { }");
+        }
+
+        public WikiCommonServices Wcs { get { return WikiCommonServices.getWCS(); } }
+
+        public void Start(params string[] args)
+        {
+            WikiCommonServices.inEditMode = false;
+            Window = new DesktopWiki(args);
+            Window.Show();
+            Pump();
+        }
+
+        /// <summary>The menu item found by the texts of the menus leading to it.</summary>
+        public ToolStripMenuItem Menu(params string[] path)
+        {
+            ToolStripItemCollection items = Window.MainMenuStrip.Items;
+            ToolStripMenuItem item = null;
+            foreach (string text in path)
+            {
+                item = items.OfType<ToolStripMenuItem>().First(i => i.Text.Replace("&", "") == text);
+                items = item.DropDownItems;
+            }
+            return item;
+        }
+
+        public void Click(params string[] path)
+        {
+            Menu(path).PerformClick();
+            Pump();
+        }
+
+        public string Page(string name)
+        {
+            return File.ReadAllText(Wiki + name + ".txt");
+        }
+
+        public void WritePage(string name, string text)
+        {
+            File.WriteAllText(Wiki + name, text);
+        }
+
+        /// <summary>Answers the next dialog that matches, from a timer that runs inside its modal loop.</summary>
+        public static void Answer(Func<Form, bool> match, Action<Form> act)
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                {
+                    if (f.Visible && match(f))
+                    {
+                        timer.Dispose();
+                        act(f);
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+        }
+
+        public static void Answer<T>(Action<T> act) where T : Form
+        {
+            Answer(f => f is T, f => act((T)f));
+        }
+
+        /// <summary>Answers the next folder dialog of the window with a folder.</summary>
+        public void AnswerFolder(string folder)
+        {
+            FolderBrowserDialog dialog = (FolderBrowserDialog)typeof(DesktopWiki)
+                .GetField("folderBrowserDialog", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Window);
+            dialog.SelectedPath = folder;
+            Answer(f => f.Text == "Browse For Folder", f => ClickButton(f, "OK"));
+        }
+
+        public static void ClickButton(Control form, string text)
+        {
+            form.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == text).PerformClick();
+        }
+
+        /// <summary>The first control of a type inside a control.</summary>
+        public static T Find<T>(Control c) where T : Control
+        {
+            foreach (Control child in c.Controls)
+            {
+                T found = child as T ?? Find<T>(child);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        /// <summary>The rows of the first list box inside a control.</summary>
+        public static string[] List(Control c)
+        {
+            return Find<ListBox>(c).Items.Cast<string>().ToArray();
+        }
+
+        public string Shown { get { return Wcs.getCurrentPageName(); } }
+
+        public void GoTo(string page)
+        {
+            Wcs.goToPage(page);
+            Pump();
+        }
+
+        public static void Pump()
+        {
+            for (int i = 0; i < 10; i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        public void Dispose()
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                if (f != Window)
+                    f.Close();
+            if (Window != null && !Window.IsDisposed)
+            {
+                Window.Close();
+                Window.Dispose();
+            }
+            WikiCommonServices.inEditMode = false;
+            Directory.Delete(Root, true);
+        }
+    }
+
+    public class DesktopWikiTests
+    {
+        static readonly string NL = Environment.NewLine;
+
+        [Fact]
+        public void StartsShowingTheHomepage()
+        {
+            using (Desktop d = new Desktop())
+            {
+                d.Start();
+                Assert.True(File.Exists(d.Wiki + "homepage.txt"));
+                Assert.True(File.Exists(d.Settings + "wikipage.htm"));
+                Assert.Equal("homepage - " + WikiCommonServices.APP_NAME, d.Window.Text);
+                Assert.Contains("homepage", Desktop.List(d.Window));
+            }
+        }
+
+        [Fact]
+        public void StartsOnAPageFileGivenAsArgument()
+        {
+            using (Desktop d = new Desktop())
+            {
+                string other = d.Root + "other/";
+                Directory.CreateDirectory(other);
+                File.WriteAllText(other + "Given.txt", "given");
+                d.Start(other + "Given.txt");
+                Assert.Equal(other, d.Wcs.getWikiDirPath());
+                Assert.Equal("Given", d.Shown);
+            }
+        }
+
+        [Fact]
+        public void EditViewAndMarkupMenusEditAndSaveThePage()
+        {
+            using (Desktop d = new Desktop())
+            {
+                d.Start();
+                d.Window.toggleModeBtn.PerformClick();
+                Assert.True(d.Window.editView.Visible);
+                Assert.Equal("View", d.Window.toggleModeBtn.Text);
+
+                string[][] inserts = {
+                    new[] { "Bold", "**" }, new[] { "Italic", "==" }, new[] { "Underline", "__" },
+                    new[] { "Strikethrough", "--" }, new[] { "Code", "[||]" }, new[] { "Raw HTML", "[<>]" },
+                    new[] { "Ignore all markup", "[{}]" }, new[] { "Link", "[]" }, new[] { "Image", "[$$]" },
+                    new[] { "Number list", "#" }, new[] { "Bullet list", "-" }, new[] { "Blockquote", ">" },
+                    new[] { "Table of contents (autogenerated)", "[^%INDEX%]" },
+                    new[] { "List of sections (autogenerated)", "[^%SECTIONS%]" },
+                    new[] { "List of pages linking here (autogenerated)", "[^%BACKLINKS%]" },
+                    new[] { "Heading", "+" } };
+                foreach (string[] insert in inserts)
+                {
+                    d.Window.editView.Text = "";
+                    d.Click("Wiki markup", insert[0]);
+                    Assert.Equal(insert[1], d.Window.editView.Text);
+                }
+                d.Click("Edit", "Edit / View");
+                Assert.Equal("+", d.Page("homepage"));
+                Assert.Equal("Edit", d.Window.toggleModeBtn.Text);
+
+                d.Click("Edit", "Edit / View");
+                d.Window.editView.Text = "a*b";
+                d.Window.editView.SelectAll();
+                d.Click("Wiki markup", "Escape special characters");
+                Assert.Equal("a**b", d.Window.editView.Text);
+                d.Window.editView.Text = "";
+                d.Click("Insert", "Timestamp");
+                Assert.StartsWith(DateTime.Now.ToShortDateString(), d.Window.editView.Text);
+                d.Click("Edit", "Word wrap");
+                Assert.True(d.Window.editView.WordWrap && d.Window.wordwrapToolStripMenuItem.Checked);
+                float size = d.Window.editView.Font.Size;
+                d.Click("View", "Zoom in");
+                Assert.Equal(size + 1, d.Window.editView.Font.Size);
+            }
+        }
+
+        [Fact]
+        public void BackForwardAndHomeFollowTheHistory()
+        {
+            using (Desktop d = new Desktop())
+            {
+                d.Start();
+                d.GoTo("Other");
+                Assert.Equal("Other", Desktop.List(d.Window.Controls.Find("historyTab", true)[0])[0]);
+                d.Click("Go", "Back");
+                Assert.Equal("homepage", d.Shown);
+                Assert.True(d.Window.forwardMenuItem.Enabled);
+                d.Window.forwardMenuItem.PerformClick();
+                Desktop.Pump();
+                Assert.Equal("Other", d.Shown);
+                d.Window.backMenuItem.PerformClick();
+                d.Click("Go", "Forward");
+                Assert.Equal("Other", d.Shown);
+                d.Click("Go", "Home");
+                Assert.Equal("homepage", d.Shown);
+                Assert.Equal("homepage", Desktop.List(d.Window.Controls.Find("historyTab", true)[0])[0]);
+            }
+        }
+
+        [Fact]
+        public void LocationsAreAddedSwitchedToAndManaged()
+        {
+            using (Desktop d = new Desktop())
+            {
+                d.WritePage("Alpha.txt", "a");
+                string other = d.Root + "other";
+                Directory.CreateDirectory(other);
+                d.Start();
+                d.AnswerFolder(other);
+                d.Click("Locate wiki", "Add location...");
+                Assert.Contains(other + "/", d.Wcs.getPreferencesStore().getWikiLocations().Cast<string>());
+
+                d.Click("Locate wiki", other + "/");
+                Assert.Equal(other + "/", d.Wcs.getWikiDirPath());
+                Assert.True(File.Exists(other + "/homepage.txt"));
+                Assert.Equal(other + "/", d.Wcs.getPreferencesStore().getLastKnownLocation());
+                Assert.DoesNotContain("Alpha", Desktop.List(d.Window));
+
+                Desktop.Answer<ManageLocationsForm>(f =>
+                {
+                    Desktop.Find<DataGridView>(f).Rows[0].Selected = true;
+                    Desktop.ClickButton(f, "Delete");
+                    f.Close();
+                });
+                d.Click("Locate wiki", "Manage locations...");
+                Assert.DoesNotContain(d.Menu("Locate wiki").DropDownItems.Cast<ToolStripItem>(), i => i.Text == other + "/");
+            }
+        }
+
+        [Fact]
+        public void BookmarksAreAddedFollowedAndManaged()
+        {
+            using (Desktop d = new Desktop())
+            {
+                d.WritePage("Marked.txt", "m");
+                string other = d.Root + "other/";
+                d.Start();
+                d.GoTo("Marked");
+                d.Click("Bookmarks", "Add bookmark");
+                d.Wcs.setWikiDirPath(other);
+                d.GoTo("homepage");
+
+                d.Click("Bookmarks", "Marked (" + d.Wiki + ")");
+                Assert.Equal(d.Wiki, d.Wcs.getWikiDirPath());
+                Assert.Equal("Marked", d.Shown);
+
+                Desktop.Answer<ManageBookmarksForm>(f =>
+                {
+                    Desktop.Find<ListBox>(f).SelectedIndex = 0;
+                    Desktop.ClickButton(f, "Delete");
+                    f.Close();
+                });
+                d.Click("Bookmarks", "Manage bookmarks...");
+                Assert.Equal(3, d.Menu("Bookmarks").DropDownItems.Count);
+            }
+        }
+
+        [Fact]
+        public void ExportsWriteThePageTheWikiAndTheFilesToMove()
+        {
+            using (Desktop d = new Desktop())
+            {
+                d.WritePage("homepage.txt", "*hello*");
+                d.WritePage("Old.del", "old");
+                d.WritePage("template.mod", "new page");
+                Directory.CreateDirectory(d.Wiki + "imgs");
+                d.WritePage("imgs/pic.png", "png");
+                string output = d.Root + "out/";
+                Directory.CreateDirectory(output + "html");
+                Directory.CreateDirectory(output + "move");
+                d.Start();
+
+                Desktop.Answer(f => f.Text == "Save As", f =>
+                {
+                    f.Controls.OfType<ComboBox>().First(c => c.Text == "homepage.htm").Text = output + "page.htm";
+                    Desktop.ClickButton(f, "Save");
+                });
+                d.Click("File", "Export page to HTML...");
+                Assert.Contains("<strong>hello</strong>", File.ReadAllText(output + "page.htm"));
+
+                d.AnswerFolder(output + "html");
+                Desktop.Answer(f => f.GetType().Name == "MessageBoxForm", f => f.Close());
+                d.Click("File", "Export whole wiki to HTML...");
+                Assert.Contains("<strong>hello</strong>", File.ReadAllText(output + "html/homepage.htm"));
+                Assert.True(File.Exists(output + "html/imgs/pic.png"));
+                Assert.False(File.Exists(output + "html/homepage.txt"));
+
+                d.AnswerFolder(output + "move");
+                d.Click("File", "Export wiki for moving to a new machine...");
+                foreach (string file in new[] { "homepage.txt", "Old.del", "template.mod", "imgs/pic.png", "wikistyle.css" })
+                    Assert.True(File.Exists(output + "move/" + file), file);
+            }
+        }
+
+        [Fact]
+        public void DeletingOrMovingThePageOnShowLeavesIt()
+        {
+            using (Desktop d = new Desktop())
+            {
+                d.WritePage("Gone.txt", "g");
+                d.WritePage("Victim.txt", "v");
+                d.WritePage("Moved.txt", "m");
+                string other = d.Root + "other/";
+                Directory.CreateDirectory(other);
+                d.Start();
+                d.Wcs.getPreferencesStore().addLocation(other);
+
+                d.GoTo("Gone");
+                d.Click("Tools", "Delete / Move", "Delete this page");
+                Assert.True(File.Exists(d.Wiki + "Gone.del"));
+                Assert.Equal("homepage", d.Shown);
+                Assert.DoesNotContain("Gone", Desktop.List(d.Window));
+
+                d.GoTo("Victim");
+                Desktop.Answer<DeletePageForm>(f =>
+                {
+                    Desktop.Find<ListBox>(f).SelectedItem = "Victim";
+                    Desktop.ClickButton(f, "Delete");
+                    f.Close();
+                });
+                d.Click("Tools", "Delete / Move", "Delete pages...");
+                Assert.True(File.Exists(d.Wiki + "Victim.del"));
+                Assert.Equal("homepage", d.Shown);
+
+                d.GoTo("Moved");
+                Desktop.Answer<PageMoverForm>(f =>
+                {
+                    Desktop.Find<ListBox>(f).SelectedItem = "Moved";
+                    Desktop.Find<ComboBox>(f).SelectedItem = other;
+                    Desktop.ClickButton(f, "OK");
+                });
+                d.Click("Tools", "Delete / Move", "Move pages...");
+                Assert.True(File.Exists(other + "Moved.txt"));
+                Assert.Equal("homepage", d.Shown);
+                Assert.DoesNotContain("Moved", Desktop.List(d.Window));
+            }
+        }
+
+        [Fact]
+        public void FindReplaceAllAndInsertImageWorkInTheEditor()
+        {
+            using (Desktop d = new Desktop())
+            {
+                d.WritePage("homepage.txt", "one two one");
+                d.Start();
+                d.Click("Edit", "Edit / View");
+                d.Window.editView.Select(0, 0);
+                Desktop.Answer<FindForm>(f =>
+                {
+                    Desktop.Find<TextBox>(f).Text = "one";
+                    f.Menu.MenuItems[0].PerformClick();
+                });
+                d.Click("Edit", "Find...");
+                Assert.Equal(0, d.Window.editView.SelectionStart);
+                Assert.Equal(3, d.Window.editView.SelectionLength);
+                d.Click("Edit", "Find next");
+                Assert.Equal(8, d.Window.editView.SelectionStart);
+
+                Desktop.Answer<ReplaceAllForm>(f =>
+                {
+                    TextBox[] boxes = f.Controls.OfType<TextBox>().OrderBy(b => b.Top).ToArray();
+                    boxes[0].Text = "one";
+                    boxes[1].Text = "three";
+                    Desktop.ClickButton(f, "OK");
+                });
+                d.Click("Edit", "Replace all...");
+                Assert.Equal("three two three", d.Window.editView.Text);
+
+                string picture = d.Root + "picture.png";
+                File.WriteAllText(picture, "png");
+                d.Window.editView.Text = "";
+                Desktop.Answer<FileDialogX>(f =>
+                {
+                    Desktop.Find<TextBox>(f).Text = picture;
+                    f.Menu.MenuItems[0].PerformClick();
+                });
+                Desktop.Answer<InsertImage>(f =>
+                {
+                    Desktop.ClickButton(f, "File");
+                    f.Menu.MenuItems[0].PerformClick();
+                });
+                d.Click("Insert", "Image...");
+                Assert.True(File.Exists(d.Wiki + "imgs/picture.png"));
+                Assert.Equal("[$imgs\\picture.png$]", d.Window.editView.Text);
+            }
+        }
+
+        [Fact]
+        public void GeneratedIndexBacklinksAndSectionsAreInserted()
+        {
+            using (Desktop d = new Desktop())
+            {
+                d.WritePage("Linker.txt", "see [homepage]");
+                d.Start();
+                d.Click("Edit", "Edit / View");
+                d.Click("Edit", "Generate wiki table of contents");
+                Assert.Equal("- [homepage]" + NL + "- [Linker]" + NL, d.Window.editView.Text);
+
+                d.Window.editView.Text = "";
+                d.Click("Edit", "Generate list of links to this page");
+                Assert.Equal("- [Linker]" + NL, d.Window.editView.Text);
+
+                d.Window.editView.Text = "+Intro" + NL + "++Part" + NL;
+                d.Window.editView.Select(d.Window.editView.Text.Length, 0);
+                d.Click("Edit", "Generate list of sections in this page");
+                Assert.EndsWith("-[#Intro]" + NL + "--[#Part]" + NL, d.Window.editView.Text);
+            }
+        }
+
+        [Fact]
+        public void ToolsAndHelpOpenTheirWindowsWhichFollowThePages()
+        {
+            using (Desktop d = new Desktop())
+            {
+                d.Start();
+                d.Click("Tools", "Page navigator...");
+                d.Click("Tools", "Search...");
+                d.Click("Tools", "Backlinks...");
+                d.Click("Tools", "Orphans...");
+                d.Click("Help", "Help");
+                Form[] open = Application.OpenForms.Cast<Form>().ToArray();
+                Assert.Contains(open, f => f is SearchForm);
+                Assert.Contains(open, f => f is BacklinksForm);
+                Assert.Contains(open, f => f is HelpForm);
+
+                d.GoTo("Fresh");
+                Assert.Contains("Fresh", Desktop.List(open.OfType<NavigatorForm>().Single()));
+                Assert.Contains("Fresh", Desktop.List(open.OfType<OrphansForm>().Single()));
+                open.OfType<NavigatorForm>().Single().Close();
+                d.GoTo("Fresher");
+                Assert.Contains("Fresher", Desktop.List(d.Window));
+            }
+        }
+
+        [Fact]
+        public void PreferencesOkReshowsThePageWithTheirFonts()
+        {
+            using (Desktop d = new Desktop())
+            {
+                d.Start();
+                File.Delete(d.Settings + "wikipage.htm");
+                d.Window.editView.Font = new System.Drawing.Font("Courier New", 20f);
+                Desktop.Answer<Preferences>(f => Desktop.ClickButton(f, "OK"));
+                d.Click("File", "Preferences...");
+                Assert.True(File.Exists(d.Settings + "wikipage.htm"));
+                Assert.Equal(8.25f, d.Window.editView.Font.Size);
+            }
+        }
+
+        [Fact]
+        public void ClosingKeepsTheLayoutAndLocationForTheNextStart()
+        {
+            using (Desktop d = new Desktop())
+            {
+                d.Start();
+                System.Drawing.Rectangle bounds = new System.Drawing.Rectangle(10, 20, 700, 500);
+                d.Window.Bounds = bounds;
+                Desktop.Find<TabControl>(d.Window).SelectedIndex = 3;
+                d.Click("File", "Exit");
+                Assert.True(d.Window.IsDisposed);
+                Assert.False(File.Exists(d.Settings + "wikipage.htm"));
+
+                PreferencesStore ps = new PreferencesStore(d.Settings + "preferences.txt");
+                Assert.Equal(bounds, ps.GetLastDimensions());
+                Assert.Equal(3, ps.GetRightDockContents());
+                Assert.Equal(d.Wiki, ps.getLastKnownLocation());
+
+                d.Start();
+                Assert.Equal(bounds, d.Window.Bounds);
+                Assert.Equal(3, Desktop.Find<TabControl>(d.Window).SelectedIndex);
+            }
+        }
+    }
+}
