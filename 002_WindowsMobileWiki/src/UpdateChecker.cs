@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.IO;
 using System.Net;
 using System.Threading;
@@ -40,12 +41,13 @@ namespace Windows_Mobile_Wiki {
             string lastupdatePath = WikiCommonServices.getWCS().GetSettingsPath() + LASTUPDATE;
 
             try {
-                HttpWebRequest req = (HttpWebRequest)HttpWebRequest.Create(UPDATESFEED);
+                HttpWebRequest req = (HttpWebRequest)HttpWebRequest.Create(ConfigurationManager.AppSettings["UpdatesFeed"] ?? UPDATESFEED);
                 HttpWebResponse res = (HttpWebResponse)req.GetResponse();
                 DateTime feedTime = res.LastModified;
+                res.Close();
 
                 if (File.Exists(lastupdatePath)) {
-                    DateTime lastupdateTime = File.GetCreationTime(lastupdatePath);
+                    DateTime lastupdateTime = File.GetLastWriteTime(lastupdatePath);
                     int timeCompared = lastupdateTime.CompareTo(feedTime);
                     Console.WriteLine(timeCompared);
                     if (timeCompared != 0) updateAvailable = true;
@@ -56,7 +58,7 @@ namespace Windows_Mobile_Wiki {
                     sw.Close();
 
                 }
-                File.SetCreationTime(lastupdatePath, feedTime);
+                File.SetLastWriteTime(lastupdatePath, feedTime);
 
             } catch (Exception) {
 
