@@ -203,7 +203,7 @@ namespace Windows_Mobile_Wiki
         }
 
         /// <summary>
-        /// If the page, has changed, that is, if a new URL
+        /// If the page has changed, that is, if a new URL
         /// has been loaded in the browser control,
         /// then this method will intercept the URL being loaded,
         /// and tell the monitors which page is now shown.

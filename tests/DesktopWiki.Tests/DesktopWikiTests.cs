@@ -20,6 +20,7 @@ namespace Windows_Mobile_Wiki.Tests
         public readonly string Settings;
         public readonly string Wiki;
         public DesktopWiki Window;
+        private System.Windows.Forms.Timer watchdog = new System.Windows.Forms.Timer();
 
         public Desktop()
         {
@@ -31,6 +32,17 @@ namespace Windows_Mobile_Wiki.Tests
             File.WriteAllText(Settings + "preferences.txt", "[Auto Update]\nDISABLE\n");
             // the shipped one is beside the program, not beside the test runner
             File.WriteAllText(Settings + "wikistyle.css", "body { }");
+            // a dialog that no test answers would hold the run: close one still open on the next tick
+            Form seen = null;
+            watchdog.Interval = 10000;
+            watchdog.Tick += delegate
+            {
+                Form modal = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                if (modal != null && modal == seen)
+                    modal.Close();
+                seen = modal;
+            };
+            watchdog.Start();
         }
 
         public WikiCommonServices Wcs { get { return WikiCommonServices.getWCS(); } }
@@ -157,6 +169,7 @@ namespace Windows_Mobile_Wiki.Tests
                 Window.Dispose();
             }
             WikiCommonServices.inEditMode = false;
+            watchdog.Dispose();
             Directory.Delete(Root, true);
         }
     }
@@ -189,6 +202,30 @@ namespace Windows_Mobile_Wiki.Tests
                 d.Start(other + "Given.txt");
                 Assert.Equal(other, d.Wcs.getWikiDirPath());
                 Assert.Equal("Given", d.Shown);
+            }
+        }
+
+        [Fact]
+        public void StartsPortableWithItsSettingsInTheWorkingFolder()
+        {
+            using (Desktop d = new Desktop())
+            {
+                string portable = d.Root + "portable/";
+                Directory.CreateDirectory(portable);
+                File.WriteAllText(portable + "wikistyle.css", "body { }");
+                string cwd = Environment.CurrentDirectory;
+                Environment.CurrentDirectory = portable;
+                try
+                {
+                    d.Start("-portable");
+                }
+                finally
+                {
+                    Environment.CurrentDirectory = cwd;
+                }
+                Assert.True(File.Exists(portable + "Wiki/homepage.txt"));
+                Assert.True(File.Exists(portable + "wikipage.htm"));
+                Assert.False(File.Exists(d.Wiki + "homepage.txt"));
             }
         }
 
@@ -229,6 +266,22 @@ namespace Windows_Mobile_Wiki.Tests
                 d.Window.editView.Text = "";
                 d.Click("Insert", "Timestamp");
                 Assert.StartsWith(DateTime.Now.ToShortDateString(), d.Window.editView.Text);
+                d.Window.editView.Text = "";
+                Desktop.Answer<InsertPageLink>(f =>
+                {
+                    Desktop.Find<ComboBox>(f).Text = "Other";
+                    Desktop.ClickButton(f, "Insert link");
+                });
+                d.Click("Insert", "Link...");
+                Assert.Equal("[Other]", d.Window.editView.Text);
+                d.Window.editView.Text = "";
+                Desktop.Answer<OutlookTaskCreator>(f =>
+                {
+                    f.Controls.OfType<TextBox>().OrderBy(b => b.Top).First().Text = "Call";
+                    Desktop.ClickButton(f, "Create task");
+                });
+                d.Click("Insert", "New Outlook task...");
+                Assert.Matches(@"^\[\[Outlook:.+\]\[Call\]\]$", d.Window.editView.Text);
                 d.Click("Edit", "Word wrap");
                 Assert.True(d.Window.editView.WordWrap && d.Window.wordwrapToolStripMenuItem.Checked);
                 float size = d.Window.editView.Font.Size;
