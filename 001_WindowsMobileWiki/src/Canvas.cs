@@ -59,7 +59,8 @@ namespace Windows_Mobile_Wiki
         {
             if (currentLine != null)
             {
-                lines.Add(currentLine);
+                if (currentLine.line.Count > 1)
+                    lines.Add(currentLine);
                 currentLine = null;
             }
         }

@@ -229,7 +229,7 @@ namespace Windows_Mobile_Wiki
 			// Strips the doubled separator contributed by the root's own "\" text, so the example
 			// becomes "\Docs\a.txt" after the prefix is added back. The root alone gives "" and
 			// then "\".
-			path=trimmed.TrimStart(System.IO.Path.DirectorySeparatorChar);
+			path=trimmed.TrimStart('\\', System.IO.Path.DirectorySeparatorChar);
 			// Always return with a single \ at front (the parser allows ommiting backslashes at front. We want uniformity.
 			return System.IO.Path.DirectorySeparatorChar + path;
 		}

@@ -583,7 +583,7 @@ namespace Windows_Mobile_Wiki
         {
             StreamWriter sw;
             sw = new StreamWriter(pcs.getWebpagePath());
-            sw.Write(WikiMarkupParser.parseWikiPage(newPageFile, preferences, pcs, searchStrings, 0));
+            sw.Write(WikiMarkupParser.parseWikiPage(newPageFile, preferences, pcs, -1, searchStrings, 0));
             sw.Flush();
             sw.Close();
         }
@@ -680,7 +680,7 @@ namespace Windows_Mobile_Wiki
 
                 StreamWriter sw; //don't use GetPageWriter because it's an export...
                 sw = new StreamWriter(exportFilename);
-                sw.Write(WikiMarkupParser.parseWikiPage(newPageFile, preferences, pcs, searchStrings, 1));
+                sw.Write(WikiMarkupParser.parseWikiPage(newPageFile, preferences, pcs, -1, searchStrings, 1));
                 sw.Flush();
                 sw.Close();
                 SetCursor(Cursors.Default);
@@ -1815,6 +1815,15 @@ namespace Windows_Mobile_Wiki
                 pcs.getEditView().Modified = true;
                 pcs.getEditView().SelectionStart = curpos; //this'll scroll into the right place if it's beyond the current window
             }
+        }
+
+        /// <summary>
+        /// Named by the linked parser for its edit-position anchor. This edition passes the parser
+        /// a cursorLocation of -1, so it places no anchor and never calls this.
+        /// </summary>
+        public string GetUniqueEditIdentifier()
+        {
+            return EMPTY_STRING;
         }
 
         /// <summary>

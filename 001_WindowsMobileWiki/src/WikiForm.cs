@@ -241,7 +241,7 @@ namespace Windows_Mobile_Wiki
         /// <param name="args">Unused event arguments for this handler.</param>
         private void exitSoftKey_Click(object sender, EventArgs e)
         {
-            this.pcs.handleShutdown();            
+            this.Close();
         }
 
         /// <summary>
@@ -1081,7 +1081,7 @@ namespace Windows_Mobile_Wiki
         /// <param name="args">Unused event arguments for this handler</param>
         private void softkeyWordwrap_Click(object sender, EventArgs e)
         {
-            this.editView.WordWrap = this.softkeyWordwrap.Checked;
+            this.editView.WordWrap = !this.softkeyWordwrap.Checked;
             // toggle the option
             this.softkeyWordwrap.Checked = !this.softkeyWordwrap.Checked;
         }
@@ -1459,6 +1459,7 @@ namespace Windows_Mobile_Wiki
             // 
             // softkeyWordwrap
             // 
+            this.softkeyWordwrap.Checked = true;
             this.softkeyWordwrap.Enabled = false;
             this.softkeyWordwrap.Text = "Word-wrap";
             this.softkeyWordwrap.Click += new System.EventHandler(this.softkeyWordwrap_Click);

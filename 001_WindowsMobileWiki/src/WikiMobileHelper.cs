@@ -3,8 +3,8 @@
  * directory and exposes the form's editor, browser and soft keys to the shared wiki code.
  * setupLocationVars must run before any of the path getters, because those static fields stay null
  * until then. enableGUIControls switches every control between view and edit mode. handleShutdown
- * saves the page and preferences, deletes the temporary HTML page and exits. Zoom changes only the
- * editor font size, and only in edit mode.
+ * saves the page and preferences and deletes the temporary HTML page when the window closes. Zoom
+ * changes only the editor font size, and only in edit mode.
  */
 using System;
 using System.IO;
@@ -102,9 +102,9 @@ namespace Windows_Mobile_Wiki
 		}
 		
 		/// <summary>
-		/// The page is saved before preferences are written, and both happen before exit. Only
-		/// IOException is ignored when deleting the temporary page; any other error leaves the wait
-		/// cursor showing and skips the exit.
+		/// The page is saved before preferences are written, and both happen before the window
+		/// closes. Only IOException is ignored when deleting the temporary page; any other error
+		/// leaves the wait cursor showing.
 		/// </summary>
 		public void handleShutdown()
 		{
@@ -121,7 +121,6 @@ namespace Windows_Mobile_Wiki
 			}
 			catch (IOException) {}	/* ignore - may occur in future if the filesystem starts behaving unexpectedly */
 			Cursor.Current = Cursors.Default;
-			Application.Exit();
 		}
 
 		/// <summary>
