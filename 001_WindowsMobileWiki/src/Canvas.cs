@@ -3,34 +3,12 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 namespace Windows_Mobile_Wiki
 {
     public partial class Canvas : Form
     {
-        [DllImport("coredll.dll")]
-        private static extern IntPtr GetDC(IntPtr hWnd);
-
-        [DllImport("coredll.dll")]
-        private static extern int ReleaseDC(IntPtr hWnd, IntPtr hDC);
-
-        [DllImport("coredll.dll")]
-        public static extern int BitBlt(
-            IntPtr hdcDest,
-            int nXDest,
-            int nYDest,
-            int nWidth,
-            int nHeight,
-            IntPtr hdcSrc,
-            int nXSrc,
-            int nYSrc,
-            uint dwRop
-        );
-
-        private const int SRCCOPY = 0x00CC0020;
-
         public string FilePath;
 
         private Point lastPoint = new Point();
@@ -105,16 +83,13 @@ namespace Windows_Mobile_Wiki
             if (currentLine != null)
             {
                 Point newPoint = new Point(e.X, e.Y);
-                IntPtr hdc = GetDC(pictureBox.Handle);
-                using (Graphics g = Graphics.FromHdc(hdc))
+                using (Graphics g = pictureBox.CreateGraphics())
                 {
                     Pen pen1 = new Pen(selectedColor);
                     pen1.Width = selectedPenWidth;
                     g.DrawLine(pen1, lastPoint.X, lastPoint.Y, newPoint.X, newPoint.Y);
                     pen1.Dispose();
                 }
-
-                ReleaseDC(pictureBox.Handle, hdc);
 
                 currentLine.Add(newPoint);
                 UpdateBounds(newPoint);
@@ -185,45 +160,44 @@ namespace Windows_Mobile_Wiki
             this.FilePath = WikiCommonServices.SanitiseImageName(this.parentPageName) + "_" +
                 WikiCommonServices.GenerateTimestamp() + ".png";
 
-            IntPtr hdc = GetDC(pictureBox.Handle);
-            using (Graphics g = Graphics.FromHdc(hdc))
-            {
-                // initial guesses are exact but the following lines push the bounds further
-                // out from the drawn lines for better aesthetics
-                imageBounds.X -= 5;
-                imageBounds.Y -= 5;
-                imageBounds.Width += 10;
-                imageBounds.Height += 10;
+            // initial guesses are exact but the following lines push the bounds further
+            // out from the drawn lines for better aesthetics
+            imageBounds.X -= 5;
+            imageBounds.Y -= 5;
+            imageBounds.Width += 10;
+            imageBounds.Height += 10;
 
-                // ensure nothing has been pushed off the drawing area
-                if (imageBounds.Left < 0) { imageBounds.Width -= imageBounds.X; imageBounds.X = 0; }
-                if (imageBounds.Right > pictureBox.Right) { imageBounds.Width = pictureBox.Right - imageBounds.X; }
-                if (imageBounds.Top < 0) { imageBounds.Height -= imageBounds.Y; imageBounds.Y = 0; }
-                if (imageBounds.Bottom > pictureBox.Bottom) { imageBounds.Height = pictureBox.Bottom - imageBounds.Y; }
+            // ensure nothing has been pushed off the drawing area
+            if (imageBounds.Left < 0) { imageBounds.Width -= imageBounds.X; imageBounds.X = 0; }
+            if (imageBounds.Right > pictureBox.Right) { imageBounds.Width = pictureBox.Right - imageBounds.X; }
+            if (imageBounds.Top < 0) { imageBounds.Height -= imageBounds.Y; imageBounds.Y = 0; }
+            if (imageBounds.Bottom > pictureBox.Bottom) { imageBounds.Height = pictureBox.Bottom - imageBounds.Y; }
 
-                SaveDrawing(imgsDirPath + "\\" + this.FilePath, g, imageBounds);
-            }
-            ReleaseDC(pictureBox.Handle, hdc);
+            SaveDrawing(imgsDirPath + "\\" + this.FilePath, imageBounds);
 
             this.DialogResult = DialogResult.OK;
         }
 
         /// <summary>
-        /// Uses Device Dependent Bitmap API calls to copy a portion of the drawing buffer into a
+        /// Paints the drawn lines within the given bounds of the drawing area into a
         /// new bitmap, then save it to a PNG file
         /// </summary>
         /// <param name="filename">String containing the full path and filename of the PNG file to be saved</param>
-        /// <param name="gx">Graphics object containing the hDC to be used as the blit-from buffer</param>
         /// <param name="rect">Rectangle object containing the bounds to copy to the new image</param>
-        private void SaveDrawing(String filename, Graphics gx, Rectangle rect)
+        private void SaveDrawing(String filename, Rectangle rect)
         {
             Bitmap outImage = new Bitmap(rect.Width, rect.Height);
             Graphics outGraphics = Graphics.FromImage(outImage);
 
-            int result = BitBlt(outGraphics.GetHdc(), 0, 0, rect.Width, rect.Height,
-                gx.GetHdc(), rect.Left, rect.Top, SRCCOPY);
+            outGraphics.Clear(pictureBox.BackColor);
+            outGraphics.TranslateTransform(-rect.Left, -rect.Top);
+            pictureBox_Paint(pictureBox, new PaintEventArgs(outGraphics, rect));
 
-            outImage.Save(filename, ImageFormat.Png);
+            // saved through a stream, which (unlike Save to a path) maps a path written with backslashes under Mono
+            using (FileStream outFile = File.Create(filename))
+            {
+                outImage.Save(outFile, ImageFormat.Png);
+            }
 
             outImage.Dispose();
             outGraphics.Dispose();

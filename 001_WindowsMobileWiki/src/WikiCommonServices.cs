@@ -8,7 +8,6 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Security.Cryptography;
 using System.Runtime.CompilerServices;
-using System.Runtime.InteropServices;
 
 namespace Windows_Mobile_Wiki
 {
@@ -76,11 +75,6 @@ namespace Windows_Mobile_Wiki
         private const int ACCESS_START = 1;
         private const int ACCESS_TICK = 2;
         private const int ACCESS_INIT = 3;
-
-        private const uint EM_REPLACESEL = 0x00c2;
-
-        [DllImport("coredll", EntryPoint = "SendMessage")]
-        private static extern int SendMessage(IntPtr hWnd, uint Msg, bool WParam, string LParam);
 
         public WikiCommonServices(IWikiCode platformSpecificHelper)
         {
@@ -717,7 +711,7 @@ namespace Windows_Mobile_Wiki
 
                 //Which page do we have to render?
                 //First, get the argument data here...
-                string pagename = e.Url.AbsolutePath;
+                string pagename = e.Url.AbsolutePath + e.Url.Query.Replace("?", "%3F");
                 int querystart = pagename.IndexOf("%3Fid=");
                 if (querystart == -1) //default to homepage
                 {
@@ -1052,7 +1046,7 @@ namespace Windows_Mobile_Wiki
                         backlinkstring.Append(pcs.getNewline());
                     }
                 }
-                SendMessage(pcs.getEditView().Handle, EM_REPLACESEL, false, backlinkstring.ToString());
+                pcs.getEditView().SelectedText = backlinkstring.ToString();
                 pcs.getEditView().Modified = true;
             }
             catch (Exception)
@@ -1083,7 +1077,7 @@ namespace Windows_Mobile_Wiki
 
                 //Insert the string at the current editor location
 
-                SendMessage(pcs.getEditView().Handle, EM_REPLACESEL, false, indexstring.ToString());
+                pcs.getEditView().SelectedText = indexstring.ToString();
 
                 //mark the page as dirty...
                 pcs.getEditView().Modified = true;
@@ -1154,7 +1148,7 @@ namespace Windows_Mobile_Wiki
                     currstring.Append(pcs.getNewline());
                 }
             }
-            SendMessage(pcs.getEditView().Handle, EM_REPLACESEL, false, currstring.ToString());
+            pcs.getEditView().SelectedText = currstring.ToString();
             //mark the page as dirty...
             pcs.getEditView().Modified = true;
         }
@@ -1428,7 +1422,7 @@ namespace Windows_Mobile_Wiki
         {
             if (inEditMode)
             {
-                SendMessage(pcs.getEditView().Handle, EM_REPLACESEL, false, newtext);
+                pcs.getEditView().SelectedText = newtext;
                 //mark the page as dirty...
                 pcs.getEditView().Modified = true;
                 pcs.getEditView().Focus();

@@ -1008,7 +1008,7 @@ namespace Windows_Mobile_Wiki
         public static String[] identifyRemovableStorage()
         {
             List<String> storages = new List<String>();
-            String[] files = Directory.GetDirectories("\\");
+            String[] files = Directory.GetDirectories(Path.DirectorySeparatorChar.ToString());
             foreach (String file in files)
             {
                 DirectoryInfo di = new DirectoryInfo(file);

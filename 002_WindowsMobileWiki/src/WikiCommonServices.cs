@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.IO;
 using System.Text;
 using System.Collections;
-using System.Runtime.InteropServices;
 using System.Threading;
 using System.Runtime.CompilerServices;
 
@@ -51,11 +50,6 @@ namespace Windows_Mobile_Wiki
 		private const int ACCESS_START = 1;
 		private const int ACCESS_TICK = 2;
 		private const int ACCESS_INIT = 3;
-
-		#region Private constant members
-		[DllImport("user32")] private static extern int SendMessage(IntPtr hWnd, uint Msg, bool WParam, string LParam);
-		private const uint EM_REPLACESEL = 0x00C2;
-		#endregion Private constant members
 
 		#region Vars
 		private string lastsearchstring;
@@ -701,7 +695,7 @@ namespace Windows_Mobile_Wiki
 				//We're going to treat the text past the first ? that is in the URI as the search query term,
 				//and will use find the search terms from there. Fail expected behaviour.
 				//ASSERT: The page is already loaded
-				String destPath = e.Url.AbsolutePath;
+				String destPath = e.Url.AbsolutePath + e.Url.Query.Replace("?", "%3F");
 
 				int uriQuerystart = destPath.IndexOf("%3Fid=");
 
@@ -802,7 +796,7 @@ namespace Windows_Mobile_Wiki
 			}
 			SetCursor(Cursors.Default);
 			this.pcs.getBrowseView().Focus();
-			this.pcs.getBrowseView().Document.ActiveElement.Focus();
+			this.pcs.getBrowseView().Document?.ActiveElement?.Focus();
 		}
 
 		public void loadTemplate()
@@ -1006,7 +1000,7 @@ namespace Windows_Mobile_Wiki
 						newtext.Append(pcs.getNewline());
 					}
 				}
-				SendMessage(this.pcs.getEditView().Handle, EM_REPLACESEL, false, newtext.ToString());
+				this.pcs.getEditView().SelectedText = newtext.ToString();
 				this.pcs.getEditView().Modified = true;
 			}
 			catch (Exception)
@@ -1030,7 +1024,7 @@ namespace Windows_Mobile_Wiki
 					newtext.Append("]");
 					newtext.Append(pcs.getNewline());
 				}
-				SendMessage(this.pcs.getEditView().Handle, EM_REPLACESEL, false, newtext.ToString());
+				this.pcs.getEditView().SelectedText = newtext.ToString();
 				this.pcs.getEditView().Modified = true;
 			}
 			catch (Exception)
@@ -1111,7 +1105,7 @@ namespace Windows_Mobile_Wiki
 					newtext.Append(pcs.getNewline());
 				}
 			}
-			SendMessage(this.pcs.getEditView().Handle, EM_REPLACESEL, false, newtext.ToString());
+			this.pcs.getEditView().SelectedText = newtext.ToString();
 			this.pcs.getEditView().Modified = true;
 		}
 
@@ -1371,7 +1365,7 @@ namespace Windows_Mobile_Wiki
 				return;
 			}
 
-			SendMessage(this.pcs.getEditView().Handle, EM_REPLACESEL, false, newtext);
+			this.pcs.getEditView().SelectedText = newtext;
 			this.pcs.getEditView().Modified = true;
 			this.pcs.getEditView().Focus();
 		}

@@ -1,0 +1,167 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using Windows_Mobile_Wiki;
+using Xunit;
+
+/// <summary>
+/// The jobs that show pages: each test opens the real main window on a fresh wiki folder (its main
+/// memory folder moved to a temp folder) and works it through its own menu handlers and dialogs.
+/// </summary>
+public class BrowsingTests : IDisposable
+{
+	private readonly string wiki;
+	private readonly WikiForm form;
+	private readonly WikiMobileHelper helper = new WikiMobileHelper(null);
+
+	public BrowsingTests()
+	{
+		Environment.CurrentDirectory = "/";
+		wiki = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()) + "/";
+		Directory.CreateDirectory(wiki);
+		File.WriteAllText(wiki + "template.mod", "Made from template\r\n");
+		File.WriteAllText(wiki + "Other.txt", "Other page with alpha beta");
+		WikiForm.LOC_PHONE = wiki;
+		WikiCommonServices.inEditMode = false;
+		form = new WikiForm(new string[0]);
+		form.Show();
+		helper.setupLocationVars();
+	}
+
+	public void Dispose()
+	{
+		form.Dispose();
+		Directory.Delete(wiki, true);
+	}
+
+	/// <summary>The page the browser shows: the HTML the program wrote for it.</summary>
+	private string ShownPage()
+	{
+		return File.ReadAllText(helper.getWebpagePath());
+	}
+
+	private static object Call(object owner, string method, params object[] args)
+	{
+		return owner.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);
+	}
+
+	private void Click(string handler)
+	{
+		Call(form, handler, null, EventArgs.Empty);
+	}
+
+	private static T Field<T>(Form owner, string name)
+	{
+		return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+	}
+
+	/// <summary>Runs the action on the dialog of type T once it shows, inside its ShowDialog, then closes it.</summary>
+	private static void WhenShown<T>(Action<T> action) where T : Form
+	{
+		EventHandler idle = null;
+		idle = (s, e) =>
+		{
+			T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+			if (dialog == null) return;
+			Application.Idle -= idle;
+			try
+			{
+				action(dialog);
+			}
+			finally
+			{
+				dialog.Close();
+			}
+		};
+		Application.Idle += idle;
+	}
+
+	[Fact]
+	public void ShowsHomepageMadeFromTemplate()
+	{
+		Assert.Equal("Made from template\r\n", File.ReadAllText(wiki + "homepage.txt"));
+		Assert.Contains("<title>homepage</title>", ShownPage());
+		Assert.Contains("Made from template", ShownPage());
+	}
+
+	[Fact]
+	public void FollowsLinkThenGoesBackAndForward()
+	{
+		File.WriteAllText(wiki + "homepage.txt", "See [Other]");
+		Click("homeMenuItem_Click");
+		string href = Regex.Match(ShownPage(), "href=\"(wikipage.htm[^\"]*Other)\"").Groups[1].Value;
+
+		form.browseView.Navigate(new Uri(helper.getHomePage(), href));
+		Assert.Contains("Other page with alpha beta", ShownPage());
+
+		Click("backMenuItem_Click");
+		Assert.Contains("<title>homepage</title>", ShownPage());
+
+		Click("forwardMenuItem_Click");
+		Assert.Contains("Other page with alpha beta", ShownPage());
+	}
+
+	[Fact]
+	public void OpensSearchResultWithTermsMarked()
+	{
+		Click("searchSoftKey_Click");
+		SearchForm search = Application.OpenForms.OfType<SearchForm>().Single();
+		Field<TextBox>(search, "searchString").Text = "beta";
+		Call(search, "startSearchBtn_Click", null, EventArgs.Empty);
+		Field<ListBox>(search, "searchResults").SelectedItem = "Other";
+		Call(search, "goToSoftKey_Click", null, EventArgs.Empty);
+
+		Assert.Contains("<title>Other</title>", ShownPage());
+		Assert.Contains("<span class=\"searchresult\">beta</span>", ShownPage());
+	}
+
+	[Fact]
+	public void InsertsPageLinkInEditMode()
+	{
+		Click("menuItem1_Click");
+		WhenShown<InsertPageLink>(dialog =>
+		{
+			Field<ComboBox>(dialog, "pageList").SelectedItem = "Other";
+			Call(dialog, "insert_Click", null, EventArgs.Empty);
+		});
+		Click("insertLinkSoftKey_Click");
+
+		Assert.Equal("Made from template[Other]\r\n", form.editView.Text);
+	}
+
+	[Fact]
+	public void InsertsGeneratedIndexInEditMode()
+	{
+		Click("menuItem1_Click");
+		Click("indexSoftKey_Click");
+
+		Assert.Equal("Made from template- [homepage]\r\n- [Other]\r\n\r\n", form.editView.Text);
+	}
+
+	[Fact]
+	public void InsertsDrawingWhosePictureHoldsTheLines()
+	{
+		Click("menuItem1_Click");
+		WhenShown<Canvas>(canvas =>
+		{
+			Call(canvas, "pictureBox_MouseDown", null, new MouseEventArgs(MouseButtons.Left, 1, 20, 30, 0));
+			Call(canvas, "pictureBox_MouseMove", null, new MouseEventArgs(MouseButtons.Left, 0, 120, 30, 0));
+			Call(canvas, "pictureBox_MouseUp", null, new MouseEventArgs(MouseButtons.Left, 1, 120, 30, 0));
+			Call(canvas, "mnuOK_Click", null, EventArgs.Empty);
+		});
+		Click("insertCanvasSoftKey_Click");
+
+		string png = Directory.GetFiles(wiki + "imgs", "*.png").Single();
+		Assert.Contains("[$imgs\\" + Path.GetFileName(png) + "$]", form.editView.Text);
+		using (Bitmap picture = new Bitmap(png))
+		{
+			// the picture is cut 5 pixels around the drawn line, so the line runs across it at y = 5
+			Assert.Equal(Color.Black.ToArgb(), picture.GetPixel(50, 5).ToArgb());
+			Assert.NotEqual(Color.Black.ToArgb(), picture.GetPixel(50, 2).ToArgb());
+		}
+	}
+}
