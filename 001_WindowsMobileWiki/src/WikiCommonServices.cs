@@ -1097,7 +1097,7 @@ namespace Windows_Mobile_Wiki
         public static string GenerateIndexMarkup(string wikiDirPath)
         {
             //Temp index that'll be binned anyway
-            StreamWriter sw = new StreamWriter(".tmp.index.bld", false);
+            StreamWriter sw = getWCS().GetPageWriter(".tmp.index.bld");
             try
             {
                 string[] all = getWikiPagePaths(wikiDirPath);
@@ -1114,8 +1114,7 @@ namespace Windows_Mobile_Wiki
             catch (Exception)
             {
             }
-            sw.Flush();
-            sw.Close();
+            getWCS().ClosePageWriter(sw);
             return ".tmp.index.bld";
         }
 
@@ -1162,7 +1161,7 @@ namespace Windows_Mobile_Wiki
         public static string GenerateAnchorsListMarkup(string pagepath)
         {
             StreamReader sr = getWCS().GetPageReader(pagepath);
-            StreamWriter sw = new StreamWriter(".tmp.anchors.bld", false);
+            StreamWriter sw = getWCS().GetPageWriter(".tmp.anchors.bld");
             string workstring = null;
             while ((workstring = sr.ReadLine()) != null)
             {
@@ -1192,8 +1191,7 @@ namespace Windows_Mobile_Wiki
                 }
             }
             getWCS().ClosePageReader(sr);
-            sw.Flush();
-            sw.Close();
+            getWCS().ClosePageWriter(sw);
             return ".tmp.anchors.bld";
         }
 
@@ -1203,7 +1201,7 @@ namespace Windows_Mobile_Wiki
         public static string GenerateBacklinksMarkup(WikiCommonServices wcs, string destpagename)
         {
             //In this case, the string needs to contain some user-visible text...
-            StreamWriter sw = new StreamWriter(".tmp.backlinks.bld", false);
+            StreamWriter sw = getWCS().GetPageWriter(".tmp.backlinks.bld");
             try
             {
                 string searchstring = WIKI_TAG_OPEN_LINK + getFriendlyName(destpagename) + WIKI_TAG_CLOSE_LINK;
@@ -1229,8 +1227,7 @@ namespace Windows_Mobile_Wiki
             catch (Exception)
             {
             }
-            sw.Flush();
-            sw.Close();
+            getWCS().ClosePageWriter(sw);
             return ".tmp.backlinks.bld";
         }
 
