@@ -27,12 +27,13 @@ namespace WindowsMobileWiki.Tests
             return Path.Combine(Path.GetDirectoryName(typeof(WikiForm).Assembly.Location), name);
         }
 
-        /// <summary>Opens the main window on the wiki folder, as the last location it used.</summary>
+        /// <summary>Opens the main window for the first time, its main memory folder moved to dir.</summary>
         static WikiForm OpenWiki(string dir)
         {
             Environment.CurrentDirectory = "/";
             WikiCommonServices.inEditMode = false;
-            File.WriteAllText(BinFile("preferences.txt"), "[Current Location]\n" + dir + "\n");
+            File.Delete(BinFile("preferences.txt"));
+            WikiForm.LOC_PHONE = dir;
             return new WikiForm(new string[0]);
         }
 
@@ -48,13 +49,13 @@ namespace WindowsMobileWiki.Tests
             return (T)target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
         }
 
-        /// <summary>Runs act once on the first visible form of type T, from the modal loop that shows it.</summary>
+        /// <summary>Runs act once on the first dialog of type T, from the modal loop that shows it.</summary>
         static void WhenShown<T>(Action<T> act) where T : Form
         {
             EventHandler h = null;
             h = delegate
             {
-                T f = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible);
+                T f = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible && x.Modal);
                 if (f == null)
                     return;
                 Application.Idle -= h;
