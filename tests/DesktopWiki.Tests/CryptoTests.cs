@@ -2,10 +2,9 @@ using System;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
-using Windows_Mobile_Wiki;
 using Xunit;
 
-namespace DesktopWiki.Tests
+namespace Windows_Mobile_Wiki.Tests
 {
 	// The desktop window (DesktopWiki) is not used: WikiCommonServices runs with a WikiDesktopHelper
 	// without a window, as Program.ExportWiki joins them, and pages are viewed with the parser call

@@ -1,10 +1,9 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
-using Windows_Mobile_Wiki;
 using Xunit;
 
-namespace WindowsMobileWiki.Tests
+namespace Windows_Mobile_Wiki.Tests
 {
 	// Runs the mobile window (WikiForm) opened on a page file, as the program is started with one.
 	// Modal dialogs are answered from a timer inside their message loop.
