@@ -24,7 +24,7 @@ namespace Windows_Mobile_Wiki.Tests
 			WikiCommonServices wcs = new WikiCommonServices(new WikiDesktopHelper(null));
 			wcs.setPreferencesStore(new PreferencesStore(root + "preferences.txt"));
 			try { wcs.setWikiDirPath(wikidir); }
-			catch (NullReferenceException) { } // past the location and flag: the window's back/forward buttons
+			catch (NullReferenceException) { } // no window for the back/forward buttons; location and flag are read by then
 			return wcs;
 		}
 
@@ -151,7 +151,7 @@ namespace Windows_Mobile_Wiki.Tests
 			WikiCommonServices.ignorePageChange = true;
 			Uri link = new Uri("file://" + root + "wikipage.htm?id=w2%7CPage");
 			try { wcs.handlePageChange(null, new WebBrowserNavigatingEventArgs(link, "")); }
-			catch (NullReferenceException) { } // the window's back/forward buttons, once the location is switched
+			catch (NullReferenceException) { } // no window for the back/forward buttons, reached after the switch
 
 			Assert.Equal(other, wcs.getWikiDirPath());
 			Assert.Equal("w2", prefs.ConvertWikiLocationToShortname(other));
