@@ -2,10 +2,9 @@ using System;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
-using Windows_Mobile_Wiki;
 using Xunit;
 
-namespace DesktopWiki.Tests
+namespace Windows_Mobile_Wiki.Tests
 {
 	// The desktop window (DesktopWiki) is not used: WikiCommonServices runs with a WikiDesktopHelper
 	// without a window, as Program.ExportWiki joins them, and pages are viewed with the parser call
@@ -25,7 +24,7 @@ namespace DesktopWiki.Tests
 			WikiCommonServices wcs = new WikiCommonServices(new WikiDesktopHelper(null));
 			wcs.setPreferencesStore(new PreferencesStore(root + "preferences.txt"));
 			try { wcs.setWikiDirPath(wikidir); }
-			catch (NullReferenceException) { } // past the location and flag: the window's back/forward buttons
+			catch (NullReferenceException) { } // no window for the back/forward buttons; location and flag are read by then
 			return wcs;
 		}
 
@@ -152,7 +151,7 @@ namespace DesktopWiki.Tests
 			WikiCommonServices.ignorePageChange = true;
 			Uri link = new Uri("file://" + root + "wikipage.htm?id=w2%7CPage");
 			try { wcs.handlePageChange(null, new WebBrowserNavigatingEventArgs(link, "")); }
-			catch (NullReferenceException) { } // the window's back/forward buttons, once the location is switched
+			catch (NullReferenceException) { } // no window for the back/forward buttons, reached after the switch
 
 			Assert.Equal(other, wcs.getWikiDirPath());
 			Assert.Equal("w2", prefs.ConvertWikiLocationToShortname(other));
