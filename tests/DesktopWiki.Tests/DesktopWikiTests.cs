@@ -6,9 +6,6 @@ using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
-// One main window at a time: the wiki code keeps its state in statics.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Windows_Mobile_Wiki.Tests
 {
     /// <summary>
@@ -477,7 +474,7 @@ namespace Windows_Mobile_Wiki.Tests
                     TextBox[] boxes = f.Controls.OfType<TextBox>().OrderBy(b => b.Top).ToArray();
                     boxes[0].Text = "one";
                     boxes[1].Text = "three";
-                    Desktop.ClickButton(f, "OK");
+                    f.Menu.MenuItems[0].PerformClick();
                 });
                 d.Click("Edit", "Replace all...");
                 Assert.Equal("three two three", d.Window.editView.Text);
@@ -520,6 +517,38 @@ namespace Windows_Mobile_Wiki.Tests
                 d.Window.editView.Select(d.Window.editView.Text.Length, 0);
                 d.Click("Edit", "Generate list of sections in this page");
                 Assert.EndsWith("-[#Intro]" + NL + "--[#Part]" + NL, d.Window.editView.Text);
+            }
+        }
+
+        [Fact]
+        public void LocationIsEncryptedAndUnencrypted()
+        {
+            using (Desktop d = new Desktop())
+            {
+                d.WritePage("homepage.txt", "plain words");
+                d.Start();
+                ToolStripMenuItem file = d.Menu("File");
+                file.ShowDropDown();
+                Assert.True(d.Menu("File", "Encrypt this location...").Enabled);
+                Assert.False(d.Menu("File", "Unencrypt this location...").Enabled);
+                file.HideDropDown();
+
+                Desktop.Answer<PasswordPromptNew>(f =>
+                {
+                    foreach (TextBox box in f.Controls.OfType<TextBox>())
+                        box.Text = "secret";
+                    f.AcceptButton.PerformClick();
+                });
+                d.Click("File", "Encrypt this location...");
+                Assert.True(File.Exists(d.Wiki + ".wikidataenc"));
+                Assert.DoesNotContain("plain words", d.Page("homepage"));
+
+                file.ShowDropDown();
+                Assert.True(d.Menu("File", "Unencrypt this location...").Enabled);
+                file.HideDropDown();
+                d.Click("File", "Unencrypt this location...");
+                Assert.False(File.Exists(d.Wiki + ".wikidataenc"));
+                Assert.Equal("plain words", d.Page("homepage"));
             }
         }
 
