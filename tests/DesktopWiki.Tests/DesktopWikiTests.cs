@@ -76,7 +76,7 @@ namespace Windows_Mobile_Wiki.Tests
             return File.ReadAllText(Wiki + name + ".txt");
         }
 
-        public void WritePage(string name, string text)
+        public void WriteFile(string name, string text)
         {
             File.WriteAllText(Wiki + name, text);
         }
@@ -315,7 +315,7 @@ namespace Windows_Mobile_Wiki.Tests
         {
             using (Desktop d = new Desktop())
             {
-                d.WritePage("Alpha.txt", "a");
+                d.WriteFile("Alpha.txt", "a");
                 string other = d.Root + "other";
                 Directory.CreateDirectory(other);
                 d.Start();
@@ -345,8 +345,9 @@ namespace Windows_Mobile_Wiki.Tests
         {
             using (Desktop d = new Desktop())
             {
-                d.WritePage("Marked.txt", "m");
+                d.WriteFile("Marked.txt", "m");
                 string other = d.Root + "other/";
+                Directory.CreateDirectory(other);
                 d.Start();
                 d.GoTo("Marked");
                 d.Click("Bookmarks", "Add bookmark");
@@ -373,11 +374,11 @@ namespace Windows_Mobile_Wiki.Tests
         {
             using (Desktop d = new Desktop())
             {
-                d.WritePage("homepage.txt", "*hello*");
-                d.WritePage("Old.del", "old");
-                d.WritePage("template.mod", "new page");
+                d.WriteFile("homepage.txt", "*hello*");
+                d.WriteFile("Old.del", "old");
+                d.WriteFile("template.mod", "new page");
                 Directory.CreateDirectory(d.Wiki + "imgs");
-                d.WritePage("imgs/pic.png", "png");
+                d.WriteFile("imgs/pic.png", "png");
                 string output = d.Root + "out/";
                 Directory.CreateDirectory(output + "html");
                 Directory.CreateDirectory(output + "move");
@@ -410,9 +411,9 @@ namespace Windows_Mobile_Wiki.Tests
         {
             using (Desktop d = new Desktop())
             {
-                d.WritePage("Gone.txt", "g");
-                d.WritePage("Victim.txt", "v");
-                d.WritePage("Moved.txt", "m");
+                d.WriteFile("Gone.txt", "g");
+                d.WriteFile("Victim.txt", "v");
+                d.WriteFile("Moved.txt", "m");
                 string other = d.Root + "other/";
                 Directory.CreateDirectory(other);
                 d.Start();
@@ -454,7 +455,7 @@ namespace Windows_Mobile_Wiki.Tests
         {
             using (Desktop d = new Desktop())
             {
-                d.WritePage("homepage.txt", "one two one");
+                d.WriteFile("homepage.txt", "one two one");
                 d.Start();
                 d.Click("Edit", "Edit / View");
                 d.Window.editView.Select(0, 0);
@@ -503,7 +504,7 @@ namespace Windows_Mobile_Wiki.Tests
         {
             using (Desktop d = new Desktop())
             {
-                d.WritePage("Linker.txt", "see [homepage]");
+                d.WriteFile("Linker.txt", "see [homepage]");
                 d.Start();
                 d.Click("Edit", "Edit / View");
                 d.Click("Edit", "Generate wiki table of contents");
@@ -525,7 +526,7 @@ namespace Windows_Mobile_Wiki.Tests
         {
             using (Desktop d = new Desktop())
             {
-                d.WritePage("homepage.txt", "plain words");
+                d.WriteFile("homepage.txt", "plain words");
                 d.Start();
                 ToolStripMenuItem file = d.Menu("File");
                 file.ShowDropDown();
