@@ -311,6 +311,25 @@ namespace Windows_Mobile_Wiki.Tests
         }
 
         [Fact]
+        public void SearchPanelOpensAResultWithItsTermsMarked()
+        {
+            using (Desktop d = new Desktop())
+            {
+                d.WriteFile("Other.txt", "alpha beta");
+                d.Start();
+                SearchPanel panel = Desktop.Find<SearchPanel>(d.Window);
+                Desktop.Find<TextBox>(panel).Text = "beta";
+                MethodInfo search = typeof(SearchPanel).GetMethod("startSearchBtn_Click", BindingFlags.NonPublic | BindingFlags.Instance);
+                search.Invoke(panel, new object[] { null, EventArgs.Empty });
+                Desktop.Find<ListBox>(panel).SelectedItem = "Other";
+                typeof(SearchPanel).GetMethod("openSearchResult", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(panel, null);
+                Desktop.Pump();
+                Assert.Equal("Other", d.Shown);
+                Assert.Contains("<span class=\"searchresult\">beta</span>", File.ReadAllText(d.Settings + "wikipage.htm"));
+            }
+        }
+
+        [Fact]
         public void LocationsAreAddedSwitchedToAndManaged()
         {
             using (Desktop d = new Desktop())
