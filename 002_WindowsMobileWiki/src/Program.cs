@@ -29,6 +29,10 @@ namespace Windows_Mobile_Wiki
             helper.setupLocationVars();
 
             WikiCommonServices wcs = new WikiCommonServices(helper);
+            PreferencesStore ps = new PreferencesStore(helper.getPreferencesStorePath());
+            wcs.setPreferencesStore(ps);
+            wcs.updateFileExtension();
+            wcs.setWikiDirPath(wikilocsrc + Path.DirectorySeparatorChar);
 
             if (!Directory.Exists(destinationpath))
             {
@@ -68,7 +72,6 @@ namespace Windows_Mobile_Wiki
                 }
             }
 
-            PreferencesStore ps = new PreferencesStore(helper.getPreferencesStorePath());
             if (ps.areSmileysEnabled())
             {
                 // copy over the smileys dir

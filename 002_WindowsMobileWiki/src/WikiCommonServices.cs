@@ -624,7 +624,7 @@ namespace Windows_Mobile_Wiki
 						String gifname = gifpath.Replace(getWikiDirPath(), "");
 
 						//Using the relative gif filename, check to see if it's present in the body of the text.
-						if (pagetext.IndexOf(gifname) != -1)
+						if (pagetext.IndexOf(gifname.Replace(Path.DirectorySeparatorChar, '\\')) != -1)
 						{
 							//If it is, then copy it to the relevant output destination
 							try

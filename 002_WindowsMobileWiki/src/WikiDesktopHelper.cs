@@ -268,12 +268,14 @@ namespace Windows_Mobile_Wiki
 
         public void canGoForward(bool newval)
         {
+            if (gui == null) return; // -export runs without the window
             gui.forwardMenuItem.Enabled = newval;
             gui.forwardToolStripMenuItem.Enabled = newval;
         }
 
         public void canGoBackwards(bool newval)
         {
+            if (gui == null) return; // -export runs without the window
             gui.backMenuItem.Enabled = newval;
             gui.bacjToolStripMenuItem.Enabled = newval;
         }
@@ -390,6 +392,7 @@ namespace Windows_Mobile_Wiki
 
         public void wikiLocationChanged(string newloc)
         {
+            if (gui == null) return; // -export runs without the window
             this.gui.notifyLocationMonitors(
                  3, newloc);
 

@@ -393,7 +393,8 @@ namespace Windows_Mobile_Wiki.Tests
         {
             using (Desktop d = new Desktop())
             {
-                d.WriteFile("homepage.txt", "*hello*");
+                d.WriteFile("homepage.txt", "*hello* [^Inner] [$imgs\\pic.png$]");
+                d.WriteFile("Inner.txt", "inner text");
                 d.WriteFile("Old.del", "old");
                 d.WriteFile("template.mod", "new page");
                 Directory.CreateDirectory(d.Wiki + "imgs");
@@ -410,11 +411,13 @@ namespace Windows_Mobile_Wiki.Tests
                 });
                 d.Click("File", "Export page to HTML...");
                 Assert.Contains("<strong>hello</strong>", File.ReadAllText(output + "page.htm"));
+                Assert.True(File.Exists(output + "imgs/pic.png"));
 
                 d.AnswerFolder(output + "html");
                 Desktop.Answer(f => f.GetType().Name == "MessageBoxForm", f => f.Close());
                 d.Click("File", "Export whole wiki to HTML...");
                 Assert.Contains("<strong>hello</strong>", File.ReadAllText(output + "html/homepage.htm"));
+                Assert.Contains("inner text", File.ReadAllText(output + "html/homepage.htm"));
                 Assert.True(File.Exists(output + "html/imgs/pic.png"));
                 Assert.False(File.Exists(output + "html/homepage.txt"));
 
