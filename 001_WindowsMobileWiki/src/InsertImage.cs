@@ -211,7 +211,7 @@ namespace Windows_Mobile_Wiki
             lblImageCopyConfirm.Visible = false;
 
             // browse
-            string curDirectory = WikiCommonServices.getWCS().getWikiDirPath();
+            string curDirectory = WikiCommonServices.getWCS().getWikiDirPath().Replace('\\', Path.DirectorySeparatorChar);
             FileDialogX fileBrowser = new FileDialogX();
             DialogResult result = fileBrowser.ShowDialog();
             if (result == DialogResult.OK)

@@ -197,7 +197,7 @@ namespace Windows_Mobile_Wiki
                 return;
             }
             WikiCommonServices wcs = WikiCommonServices.getWCS();
-            string currentPage = WikiCommonServices.getUnfriendlyName(wcs.getCurrentPageName());
+            string currentPage = WikiCommonServices.getFriendlyName(wcs.getCurrentPageName());
             string oldLocation = wcs.getWikiDirPath();
             string newLocation = (string)locationList.SelectedItem;
             string pageToMove = (string)pageList.SelectedItem;

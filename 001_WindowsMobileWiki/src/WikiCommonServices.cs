@@ -627,7 +627,7 @@ namespace Windows_Mobile_Wiki
                         string pass = imgfile.Replace(getWikiDirPath(), "");
 
                         //if this file path is referenced in the text, copy it across...
-                        if (pagetext.IndexOf(pass) != -1)
+                        if (pagetext.IndexOf(pass.Replace(Path.DirectorySeparatorChar, '\\').TrimStart('\\')) != -1)
                         {
                             try
                             {
