@@ -23,8 +23,7 @@ namespace Windows_Mobile_Wiki.Tests
 		{
 			WikiCommonServices wcs = new WikiCommonServices(new WikiDesktopHelper(null));
 			wcs.setPreferencesStore(new PreferencesStore(root + "preferences.txt"));
-			try { wcs.setWikiDirPath(wikidir); }
-			catch (NullReferenceException) { } // no window for the back/forward buttons; location and flag are read by then
+			wcs.setWikiDirPath(wikidir);
 			return wcs;
 		}
 
@@ -151,7 +150,7 @@ namespace Windows_Mobile_Wiki.Tests
 			WikiCommonServices.ignorePageChange = true;
 			Uri link = new Uri("file://" + root + "wikipage.htm?id=w2%7CPage");
 			try { wcs.handlePageChange(null, new WebBrowserNavigatingEventArgs(link, "")); }
-			catch (NullReferenceException) { } // no window for the back/forward buttons, reached after the switch
+			catch (NullReferenceException) { } // no window for the browser, reached after the switch
 
 			Assert.Equal(other, wcs.getWikiDirPath());
 			Assert.Equal("w2", prefs.ConvertWikiLocationToShortname(other));
