@@ -180,7 +180,7 @@ namespace Windows_Mobile_Wiki
                         cursorLocation = 0;
                     }
                 }
-                pcs.getEditView().SelectionStart = cursorLocation;
+                pcs.getEditView().Select(cursorLocation, 0);
 
                 pcs.enableGUIControls(true);
                 pcs.getEditView().Focus();
@@ -1458,7 +1458,7 @@ namespace Windows_Mobile_Wiki
                     pcs.getEditView().Text = newtext;
 
                     //grab from start, hop over match and back bit of tag
-                    pcs.getEditView().SelectionStart = linkStart + selLen + newtagpair.Length;
+                    pcs.getEditView().Select(linkStart + selLen + newtagpair.Length, 0);
                 }
 
                 //mark the page as dirty...
@@ -1536,7 +1536,7 @@ namespace Windows_Mobile_Wiki
                 }
                 //mark the page as dirty...
                 pcs.getEditView().Modified = true;
-                pcs.getEditView().SelectionStart = linkStart + prefixTxt.Length;
+                pcs.getEditView().Select(linkStart + prefixTxt.Length, 0);
                 pcs.getEditView().ScrollToCaret();
             }
         }
@@ -1662,7 +1662,7 @@ namespace Windows_Mobile_Wiki
                 int timestampStart = pcs.getEditView().SelectionStart;
                 string timestamp = DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString();
                 pcs.getEditView().Text = pcs.getEditView().Text.Insert(timestampStart, timestamp);
-                pcs.getEditView().SelectionStart = timestampStart + timestamp.Length;
+                pcs.getEditView().Select(timestampStart + timestamp.Length, 0);
                 //mark the page as dirty...
                 pcs.getEditView().Modified = true;
                 pcs.getEditView().ScrollToCaret();
@@ -1804,7 +1804,7 @@ namespace Windows_Mobile_Wiki
                 int curpos = pcs.getEditView().SelectionStart;
                 pcs.getEditView().Text = pcs.getEditView().Text.Replace(original, replacement);
                 pcs.getEditView().Modified = true;
-                pcs.getEditView().SelectionStart = curpos; //this'll scroll into the right place if it's beyond the current window
+                pcs.getEditView().Select(curpos, 0); //this'll scroll into the right place if it's beyond the current window
             }
         }
 

@@ -178,7 +178,7 @@ namespace Windows_Mobile_Wiki
 				{
 					cursorLocation = pcs.getEditView().Text.Length;
 				}
-				pcs.getEditView().SelectionStart = cursorLocation;
+				pcs.getEditView().Select(cursorLocation, 0);
 				//Set the state so that text inputs are actually changed in the editor rather than the browser.
 				cursorLocation = -1;
 				pcs.enableGUIControls(true);
@@ -1399,7 +1399,7 @@ namespace Windows_Mobile_Wiki
 				existingtext = existingtext.Insert(selindex, newtagpair.Substring(0, newtagpair.Length / 2));
 				this.pcs.getEditView().Text = existingtext;
 				//put the cursor after the selection
-				this.pcs.getEditView().SelectionStart = selindex + selectionLength + newtagpair.Length;
+				this.pcs.getEditView().Select(selindex + selectionLength + newtagpair.Length, 0);
 			}
 			this.pcs.getEditView().Modified = true;
 			this.pcs.getEditView().ScrollToCaret();
@@ -1471,7 +1471,7 @@ namespace Windows_Mobile_Wiki
 				}
 				this.pcs.getEditView().Modified = true;
 				//update the cursor location (arbitrary? maybe we should keep it in the same place).
-				this.pcs.getEditView().SelectionStart = selindex + prefixTxt.Length;
+				this.pcs.getEditView().Select(selindex + prefixTxt.Length, 0);
 				pcs.getEditView().ScrollToCaret();
 			}
 		}
@@ -1592,7 +1592,7 @@ namespace Windows_Mobile_Wiki
 				String timestamp;
 				timestamp = DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString();
 				this.pcs.getEditView().Text = this.pcs.getEditView().Text.Insert(selindex, timestamp);
-				this.pcs.getEditView().SelectionStart = selindex + timestamp.Length;
+				this.pcs.getEditView().Select(selindex + timestamp.Length, 0);
 
 				this.pcs.getEditView().Modified = true;
 				pcs.getEditView().ScrollToCaret();
@@ -1786,7 +1786,7 @@ namespace Windows_Mobile_Wiki
 				pcs.getEditView().Text.Replace(original, replacement);
 
 				pcs.getEditView().Modified = true;
-				pcs.getEditView().SelectionStart = selectedStart;
+				pcs.getEditView().Select(selectedStart, 0);
 			}
 		}
 

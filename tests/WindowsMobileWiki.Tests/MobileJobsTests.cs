@@ -141,14 +141,12 @@ public class MobileJobsTests : IDisposable
 	{
 		Click("menuItem1_Click");
 		form.editView.Text = "word\r\nend";
-		form.editView.Select(4, 0);
+		// bold on a selection first: the inserts after it must not overwrite the text that follows
+		form.editView.Select(0, 4);
+		Click("boldBtn_Click");
 		Click("insertTimestampSoftkey_Click");
 		Click("tableBtn_Click");
 		Click("headingBtn_Click");
-		// bold on a selection comes last: Mono keeps the old selection length when SelectionStart is
-		// set after Text, so an insert after it would overwrite the text that follows
-		form.editView.Select(1, 4);
-		Click("boldBtn_Click");
 
 		Assert.StartsWith("+*word*" + DateTime.Now.ToShortDateString() + " ", form.editView.Text);
 		Assert.EndsWith("|\r\nend", form.editView.Text);
