@@ -245,7 +245,7 @@ namespace Windows_Mobile_Wiki
                 {
                     // Removes the wiki folder path to leave a relative path: with folder \Wiki\
                     // and file \Wiki\pics\a.jpg the result is pics\a.jpg.
-                    fileSelected = fileSelected.Replace(curDirectory, "");
+                    fileSelected = fileSelected.Replace(curDirectory, "").Replace(Path.DirectorySeparatorChar, '\\');
                 }
 
                 // update form

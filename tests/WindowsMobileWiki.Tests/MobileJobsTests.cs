@@ -133,7 +133,7 @@ public class MobileJobsTests : IDisposable
 
 		Assert.Equal("b", File.ReadAllText(wiki + "imgs/b.png"));
 		// the picture inside the wiki is linked relative to it, not by its full path
-		Assert.Matches(@"^\[\$imgs\\b\.png\$\]\[\$imgs[\\/]a\.png\$\]$", form.editView.Text);
+		Assert.Equal("[$imgs\\b.png$][$imgs\\a.png$]", form.editView.Text);
 	}
 
 	[Fact]
