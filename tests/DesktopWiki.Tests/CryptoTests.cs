@@ -8,7 +8,7 @@ namespace Windows_Mobile_Wiki.Tests
 {
 	// The desktop window (DesktopWiki) is not used: WikiCommonServices runs with a WikiDesktopHelper
 	// without a window, as Program.ExportWiki joins them, and pages are viewed with the parser call
-	// that export makes. Modal dialogs are answered from a timer inside their message loop.
+	// that export makes. Modal dialogs are answered with Desktop.Answer.
 	public class CryptoTests
 	{
 		static string NewDir()
@@ -25,25 +25,6 @@ namespace Windows_Mobile_Wiki.Tests
 			wcs.setPreferencesStore(new PreferencesStore(root + "preferences.txt"));
 			wcs.setWikiDirPath(wikidir);
 			return wcs;
-		}
-
-		// Calls answer on the first shown form of type T (by type name for Mono's message box)
-		static void Answer<T>(Action<T> answer, string typeName = null) where T : Form
-		{
-			Timer timer = new Timer { Interval = 50 };
-			timer.Tick += (s, e) =>
-			{
-				foreach (Form f in Application.OpenForms)
-				{
-					if (f is T && f.Visible && (typeName == null || f.GetType().Name == typeName))
-					{
-						timer.Dispose();
-						answer((T)f);
-						return;
-					}
-				}
-			};
-			timer.Start();
 		}
 
 		static void Fill(Form f, string box, string text)
@@ -71,7 +52,7 @@ namespace Windows_Mobile_Wiki.Tests
 			File.WriteAllText(wiki + "template.mod", "Template text");
 
 			WikiCommonServices wcs = Open(root, wiki);
-			Answer<PasswordPromptNew>(p => { Fill(p, "passwordBox", "pw"); Fill(p, "verifyBox", "pw"); Ok(p); });
+			Desktop.Answer<PasswordPromptNew>(p => { Fill(p, "passwordBox", "pw"); Fill(p, "verifyBox", "pw"); Ok(p); });
 			wcs.EncryptWikiLocation();
 			Assert.True(File.Exists(wiki + ".wikidataenc"));
 			Assert.DoesNotContain("Top line", Raw(wiki + "homepage.txt"));
@@ -79,7 +60,7 @@ namespace Windows_Mobile_Wiki.Tests
 			Assert.Equal("Template text", File.ReadAllText(wiki + "template.mod"));
 
 			wcs = Open(root, wiki);
-			Answer<PasswordPrompt>(p => { Fill(p, "passwordBox", "pw"); Ok(p); });
+			Desktop.Answer<PasswordPrompt>(p => { Fill(p, "passwordBox", "pw"); Ok(p); });
 			string html = WikiMarkupParser.parseWikiPage(wiki + "homepage.txt", wcs.getPreferencesStore(), new WikiDesktopHelper(null), -1, new string[0], 2).ToString();
 			Assert.Contains("Inner text", html);
 			Assert.Contains("Last line", html); // read from the outer page after the inner one was closed
@@ -107,8 +88,8 @@ namespace Windows_Mobile_Wiki.Tests
 
 			WikiCommonServices wcs = Open(root, wiki);
 			string message = null;
-			Answer<PasswordPrompt>(p => { Fill(p, "passwordBox", "wrong"); Ok(p); });
-			Answer<Form>(box => { message = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box); box.Close(); }, "MessageBoxForm");
+			Desktop.Answer<PasswordPrompt>(p => { Fill(p, "passwordBox", "wrong"); Ok(p); });
+			Desktop.Answer(f => f.GetType().Name == "MessageBoxForm", box => { message = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box); box.Close(); });
 			StreamReader sr = wcs.GetPageReader(wiki + "homepage.txt");
 			string text = sr.ReadToEnd();
 			wcs.ClosePageReader(sr);
@@ -146,7 +127,7 @@ namespace Windows_Mobile_Wiki.Tests
 			prefs.addLocation(wiki);
 			prefs.addLocation(other);
 
-			Answer<IdentifyWikiLocationShortnameForm>(f => { ((ListBox)f.Controls.Find("locationList", true)[0]).SelectedItem = other; Ok(f); });
+			Desktop.Answer<IdentifyWikiLocationShortnameForm>(f => { ((ListBox)f.Controls.Find("locationList", true)[0]).SelectedItem = other; Ok(f); });
 			WikiCommonServices.ignorePageChange = true;
 			Uri link = new Uri("file://" + root + "wikipage.htm?id=w2%7CPage");
 			try { wcs.handlePageChange(null, new WebBrowserNavigatingEventArgs(link, "")); }

@@ -7,6 +7,7 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Windows_Mobile_Wiki;
 using Xunit;
+using static Mobile;
 
 /// <summary>
 /// The jobs that show pages: each test opens the real main window on a fresh wiki folder (its main
@@ -38,46 +39,9 @@ public class BrowsingTests : IDisposable
 		Directory.Delete(wiki, true);
 	}
 
-	/// <summary>The page the browser shows: the HTML the program wrote for it.</summary>
-	private string ShownPage()
-	{
-		return File.ReadAllText(helper.getWebpagePath());
-	}
-
-	private static object Call(object owner, string method, params object[] args)
-	{
-		return owner.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);
-	}
-
 	private void Click(string handler)
 	{
-		Call(form, handler, null, EventArgs.Empty);
-	}
-
-	private static T Field<T>(Form owner, string name)
-	{
-		return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-	}
-
-	/// <summary>Runs the action on the dialog of type T once it shows, inside its ShowDialog, then closes it.</summary>
-	private static void WhenShown<T>(Action<T> action) where T : Form
-	{
-		EventHandler idle = null;
-		idle = (s, e) =>
-		{
-			T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-			if (dialog == null) return;
-			Application.Idle -= idle;
-			try
-			{
-				action(dialog);
-			}
-			finally
-			{
-				dialog.Close();
-			}
-		};
-		Application.Idle += idle;
+		Call(form, handler);
 	}
 
 	[Fact]

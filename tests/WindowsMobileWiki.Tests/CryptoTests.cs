@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using Xunit;
+using static Mobile;
 
 namespace Windows_Mobile_Wiki.Tests
 {
@@ -30,14 +31,6 @@ namespace Windows_Mobile_Wiki.Tests
 			string text = sr.ReadToEnd();
 			factory.CloseDecryptor();
 			return text;
-		}
-
-		// The page the window shows
-		static readonly string Shown = Path.GetDirectoryName(typeof(WikiForm).Assembly.Location) + "/wikipage.htm";
-
-		static string ShownPage()
-		{
-			return File.ReadAllText(Shown);
 		}
 
 		// Calls answer on the first shown form of type T (by type name for Mono's message box)
@@ -101,7 +94,7 @@ namespace Windows_Mobile_Wiki.Tests
 			string wiki = NewDir("wiki");
 			WriteEncrypted(new CryptoStreamFactory("pw"), wiki + "homepage.txt", "Secret");
 			File.Create(wiki + ".wikidataenc").Close();
-			File.Delete(Shown);
+			File.Delete(BinFile("wikipage.htm"));
 
 			Answer<PasswordPrompt>(p => { p.Controls.Find("passwordBox", true)[0].Text = "wrong"; Ok(p); });
 			Answer<Form>(box => box.Close(), "MessageBoxForm"); // Incorrect password

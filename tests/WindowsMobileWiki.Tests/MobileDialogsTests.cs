@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Windows_Mobile_Wiki;
 using Xunit;
+using static Mobile;
 
 namespace WindowsMobileWiki.Tests
 {
@@ -22,11 +23,6 @@ namespace WindowsMobileWiki.Tests
             return dir;
         }
 
-        static string BinFile(string name)
-        {
-            return Path.Combine(Path.GetDirectoryName(typeof(WikiForm).Assembly.Location), name);
-        }
-
         /// <summary>Opens the main window for the first time, its main memory folder moved to dir.</summary>
         static WikiForm OpenWiki(string dir)
         {
@@ -37,40 +33,13 @@ namespace WindowsMobileWiki.Tests
             return new WikiForm(new string[0]);
         }
 
-        static object Call(object target, string method, params object[] args)
-        {
-            if (args.Length == 0)
-                args = new object[] { null, EventArgs.Empty };
-            return target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);
-        }
-
-        static T Get<T>(object target, string field)
-        {
-            return (T)target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
-        }
-
-        /// <summary>Runs act once on the first dialog of type T, from the modal loop that shows it.</summary>
-        static void WhenShown<T>(Action<T> act) where T : Form
-        {
-            EventHandler h = null;
-            h = delegate
-            {
-                T f = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible && x.Modal);
-                if (f == null)
-                    return;
-                Application.Idle -= h;
-                act(f);
-            };
-            Application.Idle += h;
-        }
-
         [Fact]
         public void NewPageIsCreatedFromTheTemplate()
         {
             string dir = NewWikiDir();
             File.WriteAllText(dir + "template.mod", "from the template");
             WikiForm wf = OpenWiki(dir);
-            WhenShown<AddNewPage>(f => { Get<TextBox>(f, "txtNewPageName").Text = "Fresh"; Call(f, "btnOK_Click"); });
+            WhenShown<AddNewPage>(f => { Field<TextBox>(f, "txtNewPageName").Text = "Fresh"; Call(f, "btnOK_Click"); });
             Call(wf, "btnNewPage_Click");
             Assert.Equal("from the template", File.ReadAllText(dir + "Fresh.txt"));
         }
@@ -91,7 +60,7 @@ namespace WindowsMobileWiki.Tests
         {
             string dir = NewWikiDir();
             WikiForm wf = OpenWiki(dir);
-            WhenShown<TemplateEditor>(f => { Get<TextBox>(f, "txtTemplate").Text = "new template"; Call(f, "btnSave_Click"); });
+            WhenShown<TemplateEditor>(f => { Field<TextBox>(f, "txtTemplate").Text = "new template"; Call(f, "btnSave_Click"); });
             Call(wf, "templateMenuItem_Click");
             Assert.Equal("new template", File.ReadAllText(dir + WikiCommonServices.TEMPLATE_FILENAME));
             WikiCommonServices.getWCS().goToPage("Next");
@@ -104,7 +73,7 @@ namespace WindowsMobileWiki.Tests
             WikiForm wf = OpenWiki(NewWikiDir());
             WikiCommonServices.getWCS().toggleGUIMode();
             wf.editView.Text = "a cat and a cat";
-            WhenShown<ReplaceAllForm>(f => { Get<TextBox>(f, "txtSearchString").Text = "cat"; Get<TextBox>(f, "txtReplaceString").Text = "dog"; Call(f, "btnOK_Click"); });
+            WhenShown<ReplaceAllForm>(f => { Field<TextBox>(f, "txtSearchString").Text = "cat"; Field<TextBox>(f, "txtReplaceString").Text = "dog"; Call(f, "btnOK_Click"); });
             Call(wf, "softKeyReplaceAll_Click");
             Assert.Equal("a dog and a dog", wf.editView.Text);
 
@@ -121,7 +90,7 @@ namespace WindowsMobileWiki.Tests
             CustomLocationForm clf = new CustomLocationForm(new PreferencesStore(NewWikiDir() + "prefs.txt"));
             WhenShown<DirectoryBrowser>(f =>
             {
-                TreeNode node = Get<TreeView>(f, "treeView").Nodes[0];
+                TreeNode node = Field<TreeView>(f, "treeView").Nodes[0];
                 foreach (string part in dir.Split('/').Skip(1))
                 {
                     node.Expand();
@@ -131,7 +100,7 @@ namespace WindowsMobileWiki.Tests
                 Call(f, "softkeyOK_Click");
             });
             Call(clf, "btnLaunchDirDialog_Click");
-            Assert.Equal(dir, Get<TextBox>(clf, "txtNewCustomLocation").Text);
+            Assert.Equal(dir, Field<TextBox>(clf, "txtNewCustomLocation").Text);
         }
 
         [Fact]
@@ -144,7 +113,7 @@ namespace WindowsMobileWiki.Tests
             FileDialogX fd = new FileDialogX();
             fd.FileName = dir;
             Call(fd, "FileDialogX_Load");
-            TreeNode folder = Get<TreeView>(fd, "treeView").SelectedNode;
+            TreeNode folder = Field<TreeView>(fd, "treeView").SelectedNode;
             Assert.Equal(names.OrderBy(n => n, StringComparer.Ordinal), folder.Nodes.Cast<TreeNode>().Select(n => n.Text));
         }
 
@@ -159,7 +128,7 @@ namespace WindowsMobileWiki.Tests
             Assert.Contains("class=\"internal\"", page);
 
             // export embeds the shipped stylesheet, read through the path the page links
-            WhenShown<FileDialogX>(f => { Get<TextBox>(f, "textBox").Text = dir + "out.html"; Call(f, "softkeyOK_Click"); });
+            WhenShown<FileDialogX>(f => { Field<TextBox>(f, "textBox").Text = dir + "out.html"; Call(f, "softkeyOK_Click"); });
             Call(wf, "exportSoftKey_Click");
             Assert.Contains("span.searchresult", File.ReadAllText(dir + "out.html"));
         }
@@ -205,7 +174,7 @@ namespace WindowsMobileWiki.Tests
             foreach (string name in new[] { " ", "a#b", "a\\b", "a\"b" })
             {
                 AddNewPage anp = new AddNewPage();
-                Get<TextBox>(anp, "txtNewPageName").Text = name;
+                Field<TextBox>(anp, "txtNewPageName").Text = name;
                 if (name.Trim().Length > 0)
                     WhenShown<Form>(f => f.Close());    // the error box
                 Call(anp, "btnOK_Click");

@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Windows_Mobile_Wiki;
 using Xunit;
+using static Mobile;
 
 /// <summary>
 /// The remaining jobs of the mobile window: each test opens the real main window on a fresh main
@@ -43,50 +44,15 @@ public class MobileJobsTests : IDisposable
 		return Directory.CreateDirectory(Path.Combine(root, name)).FullName + "/";
 	}
 
-	private static string BinFile(string name)
-	{
-		return Path.Combine(Path.GetDirectoryName(typeof(WikiForm).Assembly.Location), name);
-	}
-
 	private static void DeleteBinFiles()
 	{
 		foreach (string name in new[] { "preferences.txt", "bookmarks.txt", "locations.txt" })
 			File.Delete(BinFile(name));
 	}
 
-	/// <summary>The page the browser shows: the HTML the program wrote for it.</summary>
-	private static string ShownPage()
-	{
-		return File.ReadAllText(BinFile("wikipage.htm"));
-	}
-
-	private static void Call(object owner, string handler)
-	{
-		owner.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, new object[] { null, EventArgs.Empty });
-	}
-
 	private void Click(string handler)
 	{
 		Call(form, handler);
-	}
-
-	private static T Field<T>(object owner, string name)
-	{
-		return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-	}
-
-	/// <summary>Runs the action once on the modal dialog of type T, from the loop that shows it; the action closes it.</summary>
-	private static void WhenShown<T>(Action<T> action) where T : Form
-	{
-		EventHandler idle = null;
-		idle = (s, e) =>
-		{
-			T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && f.Modal);
-			if (dialog == null) return;
-			Application.Idle -= idle;
-			action(dialog);
-		};
-		Application.Idle += idle;
 	}
 
 	[Fact]
