@@ -245,7 +245,11 @@ namespace Windows_Mobile_Wiki
                 }
             }
 
-            // write entries out to file
+            // write entries out to file, a typed one with its separator, as it is opened
+            if (txtNewCustomLocation.Text.Trim().Length > 0)
+            {
+                txtNewCustomLocation.Text = newLoc;
+            }
             this.UpdateLocationOrder(true);
 
             // update current location

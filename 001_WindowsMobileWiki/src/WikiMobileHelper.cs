@@ -98,7 +98,7 @@ namespace Windows_Mobile_Wiki
 
 		public String getNewline()
 		{
-			return "\r\n";
+			return Environment.NewLine;
 		}
 		
 		/// <summary>

@@ -61,7 +61,7 @@ namespace Windows_Mobile_Wiki
 
             this.pcs.setupLocationVars();
             this.wcs.setPreferencesStore(new PreferencesStore(this.pcs.getPreferencesStorePath()));
-            this.installStylesheet();
+            installStylesheet(this.pcs);
             this.wcs.updateFileExtension();
             this.identifyStore(dir);
 
@@ -99,11 +99,12 @@ namespace Windows_Mobile_Wiki
         /// Copies the stylesheet shipped with the program into the settings folder,
         /// where the pages link it, when that folder has none.
         /// </summary>
-        private void installStylesheet()
+        /// <param name="pcs">The helper whose settings and install paths are set up.</param>
+        internal static void installStylesheet(IWikiCode pcs)
         {
-            String stylesheet = this.pcs.getSettingsPath() + "wikistyle.css";
+            String stylesheet = pcs.getSettingsPath() + "wikistyle.css";
             if (!File.Exists(stylesheet))
-                File.Copy(Path.Combine(this.pcs.getInstallPath(), "wikistyle.css"), stylesheet);
+                File.Copy(Path.Combine(pcs.getInstallPath(), "wikistyle.css"), stylesheet);
         }
 
         /// <summary>

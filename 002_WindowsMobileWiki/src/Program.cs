@@ -27,6 +27,7 @@ namespace Windows_Mobile_Wiki
         {
             IWikiCode helper = new WikiDesktopHelper(null);
             helper.setupLocationVars();
+            DesktopWiki.installStylesheet(helper);
 
             WikiCommonServices wcs = new WikiCommonServices(helper);
             PreferencesStore ps = new PreferencesStore(helper.getPreferencesStorePath());

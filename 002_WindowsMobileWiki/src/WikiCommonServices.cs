@@ -796,7 +796,14 @@ namespace Windows_Mobile_Wiki
 			}
 			SetCursor(Cursors.Default);
 			this.pcs.getBrowseView().Focus();
-			this.pcs.getBrowseView().Document?.ActiveElement?.Focus();
+			try
+			{
+				this.pcs.getBrowseView().Document?.ActiveElement?.Focus();
+			}
+			catch (NullReferenceException)
+			{
+				//a renderer without a document of its own (the stand-in) has no element to focus
+			}
 		}
 
 		public void loadTemplate()

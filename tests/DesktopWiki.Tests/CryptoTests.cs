@@ -116,25 +116,5 @@ namespace Windows_Mobile_Wiki.Tests
 			Assert.False(ok.Enabled);
 			p.Dispose();
 		}
-
-		[Fact]
-		public void ShortnameLinkPairsTheUnknownShortnameAndSwitchesLocation()
-		{
-			string root = NewDir(), wiki = root + "wiki" + Path.DirectorySeparatorChar, other = root + "other" + Path.DirectorySeparatorChar;
-			Directory.CreateDirectory(other);
-			WikiCommonServices wcs = Open(root, wiki);
-			PreferencesStore prefs = wcs.getPreferencesStore();
-			prefs.addLocation(wiki);
-			prefs.addLocation(other);
-
-			Desktop.Answer<IdentifyWikiLocationShortnameForm>(f => { ((ListBox)f.Controls.Find("locationList", true)[0]).SelectedItem = other; Ok(f); });
-			WikiCommonServices.ignorePageChange = true;
-			Uri link = new Uri("file://" + root + "wikipage.htm?id=w2%7CPage");
-			try { wcs.handlePageChange(null, new WebBrowserNavigatingEventArgs(link, "")); }
-			catch (NullReferenceException) { } // no window for the browser, reached after the switch
-
-			Assert.Equal(other, wcs.getWikiDirPath());
-			Assert.Equal("w2", prefs.ConvertWikiLocationToShortname(other));
-		}
 	}
 }

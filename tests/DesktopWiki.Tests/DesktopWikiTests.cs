@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -338,6 +339,31 @@ namespace Windows_Mobile_Wiki.Tests
         }
 
         [Fact]
+        public void ShortnameLinkIsPairedThroughTheFormAndShowsThePageOfThatLocation()
+        {
+            using (Desktop d = new Desktop())
+            {
+                string other = d.Root + "other/";
+                Directory.CreateDirectory(other);
+                File.WriteAllText(other + "PageB.txt", "page b");
+                d.Start();
+                PreferencesStore prefs = d.Wcs.getPreferencesStore();
+                prefs.addLocation(other);
+
+                Desktop.Answer<IdentifyWikiLocationShortnameForm>(f =>
+                {
+                    Desktop.Find<ListBox>(f).SelectedItem = other;
+                    Desktop.ClickButton(f, "OK");
+                });
+                d.GoTo("Other%7CPageB");
+                Assert.Equal(other, d.Wcs.getWikiDirPath());
+                Assert.Equal("PageB", d.Shown);
+                Assert.Contains("page b", File.ReadAllText(d.Settings + "wikipage.htm"));
+                Assert.Equal("Other", prefs.ConvertWikiLocationToShortname(other));
+            }
+        }
+
+        [Fact]
         public void LocationsAreAddedSwitchedToAndManaged()
         {
             using (Desktop d = new Desktop())
@@ -433,6 +459,40 @@ namespace Windows_Mobile_Wiki.Tests
                 d.Click("File", "Export wiki for moving to a new machine...");
                 foreach (string file in new[] { "homepage.txt", "Old.del", "template.mod", "imgs/pic.png", "wikistyle.css" })
                     Assert.True(File.Exists(output + "move/" + file), file);
+            }
+        }
+
+        [Fact]
+        public void ExportOnAFreshAccountWritesThePagesAndWithSmileysOnCopiesTheirPictures()
+        {
+            string root = Path.Combine(Path.GetTempPath(), "desktopexport-" + Guid.NewGuid().ToString("N")) + "/";
+            Directory.CreateDirectory(root + "wiki");
+            File.WriteAllText(root + "wiki/homepage.txt", "*hello* :-)");
+            Func<string> export = () =>
+            {
+                ProcessStartInfo psi = new ProcessStartInfo(typeof(DesktopWiki).Assembly.Location, "-export \"" + root + "wiki\" \"" + root + "out\"");
+                psi.UseShellExecute = false;
+                psi.RedirectStandardOutput = true;
+                psi.EnvironmentVariables["XDG_DATA_HOME"] = root + "data";
+                Process p = Process.Start(psi);
+                string result = p.StandardOutput.ReadToEnd();
+                p.WaitForExit();
+                return result.Trim();
+            };
+            try
+            {
+                Assert.Equal("done", export());
+                Assert.Contains("<strong>hello</strong>", File.ReadAllText(root + "out/homepage.htm"));
+                Assert.True(File.Exists(root + "out/wikistyle.css"));
+
+                File.WriteAllText(root + "data/" + WikiCommonServices.APP_NAME + "/preferences.txt", "[Smileys]\nENABLE\n");
+                Assert.Equal("done", export());
+                Assert.Contains("smileys\\happy.gif", File.ReadAllText(root + "out/homepage.htm"));
+                Assert.True(File.Exists(root + "out/smileys/happy.gif"));
+            }
+            finally
+            {
+                Directory.Delete(root, true);
             }
         }
 

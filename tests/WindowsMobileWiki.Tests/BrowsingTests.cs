@@ -24,7 +24,7 @@ public class BrowsingTests : IDisposable
 		Environment.CurrentDirectory = "/";
 		wiki = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()) + "/";
 		Directory.CreateDirectory(wiki);
-		File.WriteAllText(wiki + "template.mod", "Made from template\r\n");
+		File.WriteAllText(wiki + "template.mod", "Made from template\n");
 		File.WriteAllText(wiki + "Other.txt", "Other page with alpha beta");
 		WikiForm.LOC_PHONE = wiki;
 		WikiCommonServices.inEditMode = false;
@@ -47,7 +47,7 @@ public class BrowsingTests : IDisposable
 	[Fact]
 	public void ShowsHomepageMadeFromTemplate()
 	{
-		Assert.Equal("Made from template\r\n", File.ReadAllText(wiki + "homepage.txt"));
+		Assert.Equal("Made from template\n", File.ReadAllText(wiki + "homepage.txt"));
 		Assert.Contains("<title>homepage</title>", ShownPage());
 		Assert.Contains("Made from template", ShownPage());
 	}
@@ -67,6 +67,19 @@ public class BrowsingTests : IDisposable
 
 		Click("forwardMenuItem_Click");
 		Assert.Contains("Other page with alpha beta", ShownPage());
+	}
+
+	[Fact]
+	public void SmileyLinksItsPictureBesideTheProgram()
+	{
+		PreferencesStore prefs = WikiCommonServices.getWCS().getPreferencesStore();
+		prefs.enableSmileySupport(true);
+		File.WriteAllText(wiki + "homepage.txt", "Glad :-)");
+		Click("homeMenuItem_Click");
+		prefs.enableSmileySupport(false);
+
+		string src = Regex.Match(ShownPage(), "<img src=\"([^\"]*happy.gif)\"").Groups[1].Value;
+		Assert.True(File.Exists(src.Replace('\\', '/')), src);
 	}
 
 	[Fact]
@@ -94,7 +107,7 @@ public class BrowsingTests : IDisposable
 		});
 		Click("insertLinkSoftKey_Click");
 
-		Assert.Equal("Made from template[Other]\r\n", form.editView.Text);
+		Assert.Equal("Made from template[Other]\n", form.editView.Text);
 	}
 
 	[Fact]
@@ -103,7 +116,7 @@ public class BrowsingTests : IDisposable
 		Click("menuItem1_Click");
 		Click("indexSoftKey_Click");
 
-		Assert.Equal("Made from template- [homepage]\r\n- [Other]\r\n\r\n", form.editView.Text);
+		Assert.Equal("Made from template- [homepage]\n- [Other]\n\n", form.editView.Text);
 	}
 
 	[Fact]

@@ -104,28 +104,5 @@ namespace Windows_Mobile_Wiki.Tests
 
 			Assert.DoesNotContain("Secret", ShownPage());
 		}
-
-		[Fact]
-		public void ShortnameLinkPairsTheUnknownShortnameAndShowsThePageOfThatLocation()
-		{
-			Environment.CurrentDirectory = "/";
-			string wiki = NewDir("wiki"), other = NewDir("other");
-			File.WriteAllText(wiki + "homepage.txt", "Home");
-			File.WriteAllText(other + "Page.txt", "Page in the other location");
-
-			WikiForm form = new WikiForm(new string[] { wiki + "homepage.txt" });
-			WikiCommonServices wcs = WikiCommonServices.getWCS();
-			PreferencesStore prefs = wcs.getPreferencesStore();
-			prefs.addLocation(wiki);
-			prefs.addLocation(other);
-
-			Answer<IdentifyWikiLocationShortnameForm>(f => { ((ListBox)f.Controls.Find("locationList", true)[0]).SelectedItem = other; Ok(f); });
-			wcs.goToPage("w2%7CPage");
-			form.Dispose();
-
-			Assert.Equal(other, wcs.getWikiDirPath());
-			Assert.Equal("w2", prefs.ConvertWikiLocationToShortname(other));
-			Assert.Contains("Page in the other location", ShownPage());
-		}
 	}
 }

@@ -219,7 +219,7 @@ public class MobileJobsTests : IDisposable
 	}
 
 	[Fact]
-	public void CustomLocationShowsTheHomepageOfTheChosenFolder()
+	public void CustomLocationShowsTheHomepageOfTheChosenFolderAndAShortnameLinkItsPage()
 	{
 		string other = Folder("other");
 		File.WriteAllText(other + "homepage.txt", "Home elsewhere");
@@ -232,6 +232,37 @@ public class MobileJobsTests : IDisposable
 
 		Assert.Contains("Home elsewhere", ShownPage());
 		Assert.True(form.customLocSoftKey.Checked);
+
+		// from the main memory, a link names the folder by a short name that is paired with it through its form
+		File.WriteAllText(other + "Alpha.txt", "Alpha elsewhere");
+		Click("srcPhoneSoftKey_Click");
+		WhenShown<IdentifyWikiLocationShortnameForm>(identify =>
+		{
+			Field<ListBox>(identify, "locationList").SelectedIndex = 0;
+			Field<Button>(identify, "okButton").PerformClick();
+		});
+		WikiCommonServices.getWCS().goToPage("w2%7CAlpha");
+		Assert.Contains("Alpha elsewhere", ShownPage());
+		Assert.False(File.Exists(root + "/otherAlpha.txt"));
+	}
+
+	[Fact]
+	public void HeadingBulletAndNumberPrefixTheLineOfTheCursorAndEachLineOfASelection()
+	{
+		Click("menuItem1_Click");
+		// typed text, whose lines end as the text box ends them here
+		form.editView.Text = "Title line\nsecond line\nthird line";
+		form.editView.Select(13, 0);
+		Click("headingBtn_Click");
+		Assert.Equal("Title line\n+second line\nthird line", form.editView.Text);
+
+		form.editView.Select(0, 15);
+		Click("bulletBtn_Click");
+		Assert.Equal("-Title line\n-+second line\nthird line", form.editView.Text);
+
+		form.editView.Select(form.editView.Text.Length - 3, 0);
+		Click("nbrBtn_Click");
+		Assert.Equal("-Title line\n-+second line\n#third line", form.editView.Text);
 	}
 
 	[Fact]
