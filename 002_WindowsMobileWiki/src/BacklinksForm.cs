@@ -149,6 +149,7 @@ namespace Windows_Mobile_Wiki
 			// before goToPage.
 			pageName = WikiCommonServices.getUnfriendlyName(pageName);
 			WikiCommonServices.getWCS().goToPage(pageName);
+			InitialiseSearch();
 		}
 
 		public void locationAdded(string wikiloc)

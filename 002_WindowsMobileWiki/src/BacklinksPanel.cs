@@ -163,6 +163,7 @@ namespace Windows_Mobile_Wiki
 			// getUnfriendlyName.
 			pageName = WikiCommonServices.getUnfriendlyName(pageName);
 			WikiCommonServices.getWCS().goToPage(pageName);
+			InitialiseSearch();
 		}
 
 		public void locationAdded(string wikiloc)

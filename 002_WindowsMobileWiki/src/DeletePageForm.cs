@@ -241,7 +241,7 @@ namespace Windows_Mobile_Wiki
                 WikiCommonServices.restorePseudoDeletedPage(item);
 
                 callback.notifyPageMonitors(
-                    2, parentDirLoc, item);
+                    2, parentDirLoc, WikiCommonServices.getUnfriendlyName(item));
             }
 
             populateList();

@@ -252,6 +252,9 @@ namespace Windows_Mobile_Wiki {
         /// <param name="sender">not used</param>
         /// <param name="e">index of the row containing the changed location</param>
         private void locationsGrid_CellValueChanged(object sender, DataGridViewCellEventArgs e) {
+            if(e.ColumnIndex != 1) {
+                return;
+            }
             String shortname = "";
             try { shortname = this.locationsGrid.Rows[e.RowIndex].Cells[1].Value.ToString(); }
                 catch(NullReferenceException) {}
@@ -293,6 +296,7 @@ namespace Windows_Mobile_Wiki {
         private void btnMoveUp_Click(object sender, EventArgs e) {
             if (this.locationsGrid.SelectedRows.Count == 1)
             {
+                this.locationsGrid.Sort(this.locationsGrid.Columns[0], ListSortDirection.Ascending);
                 int originalIndex = this.locationsGrid.SelectedCells[0].RowIndex;
                 int newIndex = originalIndex - 1;
                 if (newIndex >= 0)
@@ -315,6 +319,7 @@ namespace Windows_Mobile_Wiki {
         /// <param name="e">not used</param>
         private void btnMoveDown_Click(object sender, EventArgs e) {
             if (this.locationsGrid.SelectedRows.Count == 1) {
+                this.locationsGrid.Sort(this.locationsGrid.Columns[0], ListSortDirection.Ascending);
                 int originalIndex = this.locationsGrid.SelectedCells[0].RowIndex;
                 int newIndex = originalIndex + 1;
                 if(newIndex < this.locationsGrid.Rows.Count) {

@@ -142,6 +142,7 @@ namespace Windows_Mobile_Wiki
                 string page = pageList.SelectedItem.ToString();
                 page = WikiCommonServices.getUnfriendlyName( page );
                 WikiCommonServices.getWCS().goToPage( page );
+                InitialiseSearch();
             }
         }
 

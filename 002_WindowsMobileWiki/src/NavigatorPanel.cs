@@ -187,6 +187,7 @@ namespace Windows_Mobile_Wiki
                 string pageName = pageList.SelectedItem.ToString();
                 pageName = WikiCommonServices.getUnfriendlyName(pageName);
                 WikiCommonServices.getWCS().goToPage(pageName);
+                InitialiseSearch();
             }
         }
 

@@ -133,6 +133,7 @@ namespace Windows_Mobile_Wiki
             String selectedpage = pageList.SelectedItem.ToString();
             selectedpage = WikiCommonServices.getUnfriendlyName(selectedpage);
             WikiCommonServices.getWCS().goToPage(selectedpage);
+            InitialiseSearch();
         }
 
         #region IPageMonitor Members

@@ -115,6 +115,17 @@ namespace Windows_Mobile_Wiki
 			public Bookmark()
 			{
 			}
+
+			public override bool Equals(object obj)
+			{
+				Bookmark other = obj as Bookmark;
+				return other != null && pageName == other.pageName && wikiLocation == other.wikiLocation;
+			}
+
+			public override int GetHashCode()
+			{
+				return pageName.GetHashCode() ^ wikiLocation.GetHashCode();
+			}
 		}
 
 		/// <summary>
@@ -462,7 +473,7 @@ namespace Windows_Mobile_Wiki
 		public PreferencesStore.Bookmark getWikiBookmark(int idx)
 		{
 			IEnumerator e = bookmarks.GetEnumerator();
-			for (int i=0; i < idx; i++)
+			for (int i=0; i <= idx; i++)
 				e.MoveNext();
 			return ((PreferencesStore.Bookmark) e.Current);
 		}

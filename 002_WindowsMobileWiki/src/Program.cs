@@ -59,7 +59,7 @@ namespace Windows_Mobile_Wiki
             {
                 try
                 {
-                    String relpath = file.Substring(wikilocsrc.Length);
+                    String relpath = file.Substring(wikilocsrc.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar).Length);
                     String dir = Path.GetDirectoryName(destinationpath + relpath);
                     if (!Directory.Exists(dir))
                     {

@@ -193,7 +193,7 @@ namespace Windows_Mobile_Wiki
             }
             else
             {
-                lastSearchStrings = search.Split(SEARCHSTRINGDELIMS);
+                lastSearchStrings = search.Split(SEARCHSTRINGDELIMS, StringSplitOptions.RemoveEmptyEntries);
             }
             WikiCommonServices commonServices = WikiCommonServices.getWCS();
             String[] pages = commonServices.getWikiPagePaths();
@@ -287,7 +287,7 @@ namespace Windows_Mobile_Wiki
 
         public void pageRenamed(string wikiloc, string oldpagename, string newpagename)
         {
-            if (wikiloc.Equals(WikiCommonServices.getWCS().getWikiDirPath()))
+            if (wikiloc.Equals(WikiCommonServices.getWCS().getWikiDirPath()) && searchResults.Items.Contains(WikiCommonServices.getFriendlyName(oldpagename)))
             {
                 searchResults.Items.Remove(WikiCommonServices.getFriendlyName(oldpagename));
                 searchResults.Items.Add(WikiCommonServices.getFriendlyName(newpagename));

@@ -1109,7 +1109,6 @@ namespace Windows_Mobile_Wiki
                                         if (innerPageHtml == null)
                                         {
                                             body.Append(HTML_TAG_OPEN_MISSINGINNERPAGE + outterLink.ToString() + HTML_TAG_CLOSE_MISSINGINNERPAGE);
-                                            nestlevel--;
                                         }
                                         else
                                         {
@@ -1127,7 +1126,6 @@ namespace Windows_Mobile_Wiki
                                         if (innerPageHtml == null)
                                         {
                                             body.Append(HTML_TAG_OPEN_MISSINGINNERPAGE + outterLink.ToString() + HTML_TAG_CLOSE_MISSINGINNERPAGE);
-                                            nestlevel--;
                                         }
                                         else
                                         {
@@ -1145,7 +1143,6 @@ namespace Windows_Mobile_Wiki
                                         if (link == null)
                                         {
                                             body.Append(HTML_TAG_OPEN_MISSINGINNERPAGE + outterLink.ToString() + HTML_TAG_CLOSE_MISSINGINNERPAGE);
-                                            nestlevel--;
                                         }
                                         else
                                         {
@@ -1163,7 +1160,6 @@ namespace Windows_Mobile_Wiki
                                         if (link == null)
                                         {
                                             body.Append(HTML_TAG_OPEN_MISSINGINNERPAGE + outterLink.ToString() + HTML_TAG_CLOSE_MISSINGINNERPAGE);
-                                            nestlevel--;
                                         }
                                         else
                                         {
@@ -1273,7 +1269,7 @@ namespace Windows_Mobile_Wiki
                         case WIKI_TAG_NUMBER: //detect an anchor in a link
                             if (previousMarkupUpType == LINK_BASIC || previousMarkupUpType == LINK_EXT_BASIC || previousMarkupUpType == LINK_NAMED_URL)
                             {
-                                if (exportPage != EXPORT_OFF)
+                                if (exportPage != EXPORT_OFF && previousMarkupUpType != LINK_EXT_BASIC)
                                 {
                                     exportablePage = true;
                                     if (outterLink.ToString().Length > 0)

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -339,6 +340,48 @@ namespace Windows_Mobile_Wiki.Tests
         }
 
         [Fact]
+        public void SearchesSkipDoubledSpacesAndARenameListsNoPageThatWasNotFound()
+        {
+            using (Desktop d = new Desktop())
+            {
+                d.WriteFile("Other.txt", "alpha beta");
+                d.Start();
+                d.Click("Tools", "Search...");
+                foreach (Control searcher in new Control[] { Desktop.Find<SearchPanel>(d.Window), Application.OpenForms.OfType<SearchForm>().Single() })
+                {
+                    Desktop.Find<TextBox>(searcher).Text = "alpha  beta ";
+                    BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+                    ((ComboBox)searcher.GetType().GetField("searchType", flags).GetValue(searcher)).SelectedItem = SearchForm.SEARCHTYPE_ANY;
+                    searcher.GetType().GetMethod("startSearchBtn_Click", flags).Invoke(searcher, new object[] { null, EventArgs.Empty });
+                    Assert.Equal(new[] { "Other" }, Desktop.List(searcher));
+                    ((IPageMonitor)searcher).pageRenamed(d.Wcs.getWikiDirPath(), "homepage", "Start");
+                    Assert.Equal(new[] { "Other" }, Desktop.List(searcher));
+                }
+            }
+        }
+
+        [Fact]
+        public void HistoryTypingFindsAnotherPageAfterOneWasOpened()
+        {
+            using (Desktop d = new Desktop())
+            {
+                d.WriteFile("Apple.txt", "a");
+                d.WriteFile("Berry.txt", "b");
+                d.Start();
+                d.GoTo("Apple");
+                d.GoTo("Berry");
+                ListBox history = Desktop.Find<ListBox>(Desktop.Find<HistoryPanel>(d.Window));
+                MethodInfo press = typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance);
+                press.Invoke(history, new object[] { new KeyPressEventArgs('a') });
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(history, new object[] { new KeyEventArgs(Keys.Return) });
+                Desktop.Pump();
+                Assert.Equal("Apple", d.Shown);
+                press.Invoke(history, new object[] { new KeyPressEventArgs('b') });
+                Assert.Equal("Berry", history.SelectedItem);
+            }
+        }
+
+        [Fact]
         public void ShortnameLinkIsPairedThroughTheFormAndShowsThePageOfThatLocation()
         {
             using (Desktop d = new Desktop())
@@ -394,6 +437,37 @@ namespace Windows_Mobile_Wiki.Tests
         }
 
         [Fact]
+        public void LocationsMoveKeepingTheirShortNamesAlsoAfterAHeaderSort()
+        {
+            using (Desktop d = new Desktop())
+            {
+                d.Start();
+                PreferencesStore prefs = d.Wcs.getPreferencesStore();
+                string b = d.Root + "b/", z = d.Root + "z/", m = d.Root + "m/";
+                foreach (string[] loc in new[] { new[] { b, "bee" }, new[] { z, "zed" }, new[] { m, "em" } })
+                {
+                    prefs.addLocation(loc[0]);
+                    prefs.UpdateShortname(loc[1], loc[0]);
+                }
+                ManageLocationsForm form = new ManageLocationsForm(d.Window);
+                form.Show();
+                DataGridView grid = Desktop.Find<DataGridView>(form);
+                grid.CurrentCell = grid.Rows[2].Cells[1];
+                Desktop.ClickButton(form, "Move up");
+                Assert.Equal(new[] { b, m, z }, prefs.getWikiLocations().Cast<string>());
+                Assert.Equal("em", prefs.ConvertWikiLocationToShortname(m));
+                Assert.Equal("zed", prefs.ConvertWikiLocationToShortname(z));
+
+                // as a click on the Path header: z, m, b
+                grid.Sort(grid.Columns[2], ListSortDirection.Descending);
+                grid.CurrentCell = grid.Rows[0].Cells[1];
+                Desktop.ClickButton(form, "Move up");
+                Assert.Equal(new[] { b, z, m }, prefs.getWikiLocations().Cast<string>());
+                form.Close();
+            }
+        }
+
+        [Fact]
         public void BookmarksAreAddedFollowedAndManaged()
         {
             using (Desktop d = new Desktop())
@@ -420,6 +494,19 @@ namespace Windows_Mobile_Wiki.Tests
                 d.Click("Bookmarks", "Manage bookmarks...");
                 Assert.Equal(3, d.Menu("Bookmarks").DropDownItems.Count);
             }
+        }
+
+        [Fact]
+        public void BookmarksAreFoundByIndexAndByPage()
+        {
+            PreferencesStore prefs = new PreferencesStore(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")));
+            prefs.addBookmark("First", "/wiki/");
+            prefs.addBookmark("Second", "/wiki/");
+            Assert.Equal("First", prefs.getWikiBookmark(0).pageName);
+            Assert.Equal("Second", prefs.getWikiBookmark(1).pageName);
+            Assert.True(prefs.isBookmarked("Second", "/wiki/"));
+            prefs.deleteBookmark("Second", "/wiki/");
+            Assert.False(prefs.isBookmarked("Second", "/wiki/"));
         }
 
         [Fact]
@@ -466,11 +553,14 @@ namespace Windows_Mobile_Wiki.Tests
         public void ExportOnAFreshAccountWritesThePagesAndWithSmileysOnCopiesTheirPictures()
         {
             string root = Path.Combine(Path.GetTempPath(), "desktopexport-" + Guid.NewGuid().ToString("N")) + "/";
-            Directory.CreateDirectory(root + "wiki");
-            File.WriteAllText(root + "wiki/homepage.txt", "*hello* :-)");
+            Directory.CreateDirectory(root + "wiki/imgs");
+            File.WriteAllText(root + "wiki/homepage.txt", "*hello* :-) [http://example.com/doc#part] [Loop]");
+            File.WriteAllText(root + "wiki/Loop.txt", "[^Missing]\n[^Loop]");
+            File.WriteAllText(root + "wiki/imgs/pic.png", "png");
             Func<string> export = () =>
             {
-                ProcessStartInfo psi = new ProcessStartInfo(typeof(DesktopWiki).Assembly.Location, "-export \"" + root + "wiki\" \"" + root + "out\"");
+                // the wiki folder as the shell completes it, with a trailing separator
+                ProcessStartInfo psi = new ProcessStartInfo(typeof(DesktopWiki).Assembly.Location, "-export \"" + root + "wiki/\" \"" + root + "out\"");
                 psi.UseShellExecute = false;
                 psi.RedirectStandardOutput = true;
                 psi.EnvironmentVariables["XDG_DATA_HOME"] = root + "data";
@@ -482,7 +572,12 @@ namespace Windows_Mobile_Wiki.Tests
             try
             {
                 Assert.Equal("done", export());
-                Assert.Contains("<strong>hello</strong>", File.ReadAllText(root + "out/homepage.htm"));
+                string html = File.ReadAllText(root + "out/homepage.htm");
+                Assert.Contains("<strong>hello</strong>", html);
+                Assert.Contains("href=\"http://example.com/doc#part\"", html);
+                Assert.Contains("href=\"Loop.htm\"", html);
+                Assert.True(File.Exists(root + "out/Loop.htm"));
+                Assert.True(File.Exists(root + "out/imgs/pic.png"));
                 Assert.True(File.Exists(root + "out/wikistyle.css"));
 
                 File.WriteAllText(root + "data/" + WikiCommonServices.APP_NAME + "/preferences.txt", "[Smileys]\nENABLE\n");
@@ -537,6 +632,26 @@ namespace Windows_Mobile_Wiki.Tests
                 Assert.True(File.Exists(other + "Moved.txt"));
                 Assert.Equal("homepage", d.Shown);
                 Assert.DoesNotContain("Moved", Desktop.List(d.Window));
+            }
+        }
+
+        [Fact]
+        public void RestoredPageIsListedUnderItsName()
+        {
+            using (Desktop d = new Desktop())
+            {
+                d.WriteFile("50%2550.del", "fifty");
+                d.Start();
+                Desktop.Answer<DeletePageForm>(f =>
+                {
+                    Desktop.Find<ComboBox>(f).SelectedIndex = 1;
+                    Desktop.Find<ListBox>(f).SelectedItem = "50%50";
+                    Desktop.ClickButton(f, "Restore");
+                    f.Close();
+                });
+                d.Click("Tools", "Delete / Move", "Delete pages...");
+                Assert.True(File.Exists(d.Wiki + "50%2550.txt"));
+                Assert.Contains("50%50", Desktop.List(d.Window));
             }
         }
 
