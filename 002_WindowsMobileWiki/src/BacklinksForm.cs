@@ -1,11 +1,11 @@
 /*
  * Shows, in its own window, the pages of the current wiki whose text contains the current page's
  * friendly name in square brackets, compared case-insensitively. Every page is read to build the
- * list. The list is rebuilt at construction, when a location is activated, and when any page is
- * activated or modified; deletions, creations and renames in the current wiki are patched in
- * place. Letters and digits typed into the list form a prefix search, Backspace shortens it, and
- * Enter or double-click opens the selected row. On closing, the form removes itself from the
- * parent's page and location monitors.
+ * list. The list is rebuilt at construction, when a location is activated, when any page is
+ * activated or modified, and when a page is created in the current wiki; deletions and renames
+ * of backlinks in it are patched in place. Letters and digits typed into the list form a prefix
+ * search, Backspace shortens it, and Enter or double-click opens the selected row. On closing,
+ * the form removes itself from the parent's page and location monitors.
  */
 using System;
 using System.Windows.Forms;
@@ -68,11 +68,16 @@ namespace Windows_Mobile_Wiki
                 String[] pages = wcs.getWikiPagePaths();
                 foreach (String page in pages)
                 {
-                    // Each reader is closed before the test. A failure on any page stops the scan
-                    // silently, and the rows added before it remain.
-                    StreamReader pageReader = wcs.GetPageReader(page);
-                    String pageContents = pageReader.ReadToEnd();
-                    wcs.ClosePageReader(pageReader);
+                    // Each reader is closed before the test. A page that cannot be read is
+                    // skipped, and the scan goes on with the next one.
+                    String pageContents;
+                    try
+                    {
+                        StreamReader pageReader = wcs.GetPageReader(page);
+                        pageContents = pageReader.ReadToEnd();
+                        wcs.ClosePageReader(pageReader);
+                    }
+                    catch (Exception) { continue; }
                     // The bracketed name may appear anywhere in the text and in any letter case.
                     if (pageContents.IndexOf(currentPageName, StringComparison.CurrentCultureIgnoreCase) != -1)
                     {
@@ -179,15 +184,18 @@ namespace Windows_Mobile_Wiki
 
 		public void pageCreated(string wikiloc, string pagename)
 		{
+			// A new page's text may or may not link here, so every page is read again.
 			if (wikiloc.Equals(WikiCommonServices.getWCS().getWikiDirPath()))
 			{
-				pageList.Items.Add(WikiCommonServices.getFriendlyName(pagename));
+				populateList();
 			}
 		}
 
 		public void pageRenamed(string wikiloc, string oldpagename, string newpagename)
 		{
-			if (wikiloc.Equals(WikiCommonServices.getWCS().getWikiDirPath()))
+			// A renamed page keeps its text, so it is listed only if it was a backlink before.
+			if (wikiloc.Equals(WikiCommonServices.getWCS().getWikiDirPath())
+				&& pageList.Items.Contains(WikiCommonServices.getFriendlyName(oldpagename)))
 			{
 				pageList.Items.Remove(WikiCommonServices.getFriendlyName(oldpagename));
 				// The list is sorted, so the renamed entry is placed alphabetically.

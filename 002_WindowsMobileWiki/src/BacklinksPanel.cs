@@ -1,10 +1,10 @@
 /*
  * Lists the pages of the current wiki that contain the current page's friendly name in square
  * brackets, matched case-insensitively. Each page is found by reading its full text. The list is
- * fully rebuilt at construction, when a location is activated, and whenever any page is activated
- * or modified. Deletions, creations and renames of current-wiki pages are patched into the list in
- * place instead. Typing builds a prefix search that selects the first matching row, and Enter or
- * double-click opens the selected page through goToPage.
+ * fully rebuilt at construction, when a location is activated, whenever any page is activated or
+ * modified, and when a page is created in the current wiki. Deletions and renames of backlinks in
+ * it are patched into the list in place instead. Typing builds a prefix search that selects the
+ * first matching row, and Enter or double-click opens the selected page through goToPage.
  */
 using System;
 using System.Windows.Forms;
@@ -77,12 +77,16 @@ namespace Windows_Mobile_Wiki
                 pageList.SuspendLayout();
                 foreach (String page in pages)
 		        {
-                    // Each page is read completely and its reader closed before testing. An
-                    // exception on any page ends the scan silently, keeping the rows already
-                    // added.
-                    StreamReader pageReader = wcs.GetPageReader(page);
-                    String pageContents = pageReader.ReadToEnd();
-                    wcs.ClosePageReader(pageReader);
+                    // Each page is read completely and its reader closed before testing. A page
+                    // that cannot be read is skipped, and the scan goes on with the next one.
+                    String pageContents;
+                    try
+                    {
+                        StreamReader pageReader = wcs.GetPageReader(page);
+                        pageContents = pageReader.ReadToEnd();
+                        wcs.ClosePageReader(pageReader);
+                    }
+                    catch (Exception) { continue; }
 		            // This is a substring test, so the bracketed name counts anywhere in the text,
 		            // in any letter case.
 		            if (pageContents.IndexOf(currentPageName, StringComparison.CurrentCultureIgnoreCase) != -1)
@@ -192,15 +196,18 @@ namespace Windows_Mobile_Wiki
 
 		public void pageCreated(string wikiloc, string pagename)
 		{
+			// Whether the new page links here depends on its text, so every page is read again.
 			if (wikiloc.Equals(WikiCommonServices.getWCS().getWikiDirPath()))
 			{
-				pageList.Items.Add(WikiCommonServices.getFriendlyName(pagename));
+				populateList();
 			}
 		}
 
 		public void pageRenamed(string wikiloc, string oldpagename, string newpagename)
 		{
-			if (wikiloc.Equals(WikiCommonServices.getWCS().getWikiDirPath()))
+			// The text is unchanged by a rename, so only a page that was a backlink is listed.
+			if (wikiloc.Equals(WikiCommonServices.getWCS().getWikiDirPath())
+				&& pageList.Items.Contains(WikiCommonServices.getFriendlyName(oldpagename)))
 			{
 				pageList.Items.Remove(WikiCommonServices.getFriendlyName(oldpagename));
 				pageList.Items.Add(WikiCommonServices.getFriendlyName(newpagename));

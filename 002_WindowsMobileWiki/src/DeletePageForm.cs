@@ -317,7 +317,8 @@ namespace Windows_Mobile_Wiki
 
         public void pageRenamed(string wikiloc, string oldpagename, string newpagename)
         {
-            if (wikiloc.Equals(WikiCommonServices.getWCS().getWikiDirPath()) == false)
+            if (wikiloc.Equals(WikiCommonServices.getWCS().getWikiDirPath()) == false ||
+                cmbPageType.SelectedItem.Equals(CURRENTPAGES) == false)
                 return;
 
             fileList.Items.Remove(WikiCommonServices.getFriendlyName(oldpagename));

@@ -159,7 +159,8 @@ namespace Windows_Mobile_Wiki
 
         public void pageModified(string wikiloc, string pagename)
         {
-
+            if (!wikiloc.Equals(WikiCommonServices.getWCS().getWikiDirPath()))
+                return;
             string friendly = WikiCommonServices.getFriendlyName(pagename);
             pageList.Items.Remove(friendly);
             pageList.Items.Insert(0, friendly);

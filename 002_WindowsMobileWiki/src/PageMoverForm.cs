@@ -47,6 +47,7 @@ namespace Windows_Mobile_Wiki
         {
 		    locationList.BeginUpdate();
             locationList.Items.Clear();
+            movePagesBtn.Enabled = false; // clearing leaves no selection and raises no selection change
 
             WikiCommonServices wcs = WikiCommonServices.getWCS();
             ArrayList wikiLocations = wcs.getPreferencesStore().getWikiLocations();
@@ -81,8 +82,8 @@ namespace Windows_Mobile_Wiki
 
         private void locationList_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // Any selection change enables OK; it is never disabled again.
-            movePagesBtn.Enabled = true; //can only click for pages when a wiki to move them to has been selected.
+            // OK is enabled while a location is selected, and disabled when the selected one is removed.
+            movePagesBtn.Enabled = locationList.SelectedItem != null; //can only click for pages when a wiki to move them to has been selected.
         }
 
         private void movePagesBtn_Click(object sender, EventArgs e)

@@ -8,6 +8,7 @@ namespace Windows_Mobile_Wiki
 	public class Preferences : Form
 	{
 		private PreferencesStore preferenceStore;
+		private Font editViewFont; // stored on OK only
 		private IContainer components;
 
 		#region Windows Form Designer generated code
@@ -844,6 +845,7 @@ namespace Windows_Mobile_Wiki
 
 			// set the controls
 			this.preferenceStore = prefs;
+			this.editViewFont = this.preferenceStore.GetEditViewFont();
 
 			int boldEnabled = this.preferenceStore.isBoldEnabled();
 			switch (boldEnabled)
@@ -1054,6 +1056,7 @@ namespace Windows_Mobile_Wiki
 			this.preferenceStore.setNestLevel(Convert.ToInt32(this.nbrInnerLevel.Value));
 			this.preferenceStore.enableNestedPageLinks(this.btnIncludeNestedLink.Checked);
 			this.preferenceStore.enableAutoUpdates(this.btnEnableAutoUpdate.Checked);
+			this.preferenceStore.SetEditViewFont(this.editViewFont);
 
 			this.DialogResult = DialogResult.OK;
 			this.Close();
@@ -1072,14 +1075,14 @@ namespace Windows_Mobile_Wiki
 		private void btnFontPicker_Click(object sender, EventArgs e)
 		{
 			FontDialog fd = new FontDialog();
-			fd.Font = this.preferenceStore.GetEditViewFont();
+			fd.Font = this.editViewFont;
 			fd.FontMustExist = true;
 			fd.ShowEffects = false;
 
 			DialogResult result = fd.ShowDialog();
 			if (result == DialogResult.OK)
 			{
-				this.preferenceStore.SetEditViewFont(fd.Font);
+				this.editViewFont = fd.Font;
 			}
 
 			fd.Dispose();

@@ -132,7 +132,7 @@ namespace Windows_Mobile_Wiki
 			if (!File.Exists(preferenceFilePath))
 				return;
 
-            StreamReader htmlReader = new StreamReader(preferenceFilePath);
+            using (StreamReader htmlReader = new StreamReader(preferenceFilePath)) // closed also when a line fails
             while ((line = htmlReader.ReadLine()) != null)
             {
                 if (line.Trim().Length > 0)
@@ -423,7 +423,6 @@ namespace Windows_Mobile_Wiki
 
 				}
 			}
-			htmlReader.Close();
 		}
 
 		

@@ -112,10 +112,12 @@ namespace Windows_Mobile_Wiki
                         WikiMarkupParser.parseWikiPage(htpfile, ps, helper, -1, new string[0], 2).ToString();
                     String htmfile = Path.ChangeExtension(htpfile, ".htm");
                     htmfile = destinationpath + Path.DirectorySeparatorChar + Path.GetFileName(htmfile);
-                    System.IO.StreamWriter htmlfile = new System.IO.StreamWriter(htmfile);
-                    htmlfile.Write(generatedContent);
-                    htmlfile.Flush();
-                    htmlfile.Close();
+                    using (System.IO.StreamWriter htmlfile = new System.IO.StreamWriter(htmfile))
+                    {
+                        htmlfile.Write(generatedContent);
+                        htmlfile.Flush();
+                        htmlfile.Close();
+                    }
                 }
                 catch (Exception ex)
                 {

@@ -1257,27 +1257,28 @@ namespace Windows_Mobile_Wiki
 		public static String GenerateTimestamp()
 		{
 			String month, day, hour, minute, second, timestamp;
-			month = (DateTime.Now.Month).ToString();
-			if (DateTime.Now.Month < 10)
+			DateTime now = DateTime.Now; // read once, so that all parts are of the same moment
+			month = (now.Month).ToString();
+			if (now.Month < 10)
 				month = "0" + month;
 
-			day = (DateTime.Now.Day).ToString();
-			if (DateTime.Now.Day < 10)
+			day = (now.Day).ToString();
+			if (now.Day < 10)
 				day = "0" + day;
 
-			hour = (DateTime.Now.Hour).ToString();
-			if (DateTime.Now.Hour < 10)
+			hour = (now.Hour).ToString();
+			if (now.Hour < 10)
 				hour = "0" + hour;
 
-			minute = (DateTime.Now.Minute).ToString();
-			if (DateTime.Now.Minute < 10)
+			minute = (now.Minute).ToString();
+			if (now.Minute < 10)
 				minute = "0" + minute;
 
-			second = (DateTime.Now.Second).ToString();
-			if (DateTime.Now.Second < 10)
+			second = (now.Second).ToString();
+			if (now.Second < 10)
 				second = "0" + second;
 
-			timestamp = DateTime.Now.Year.ToString() + month + day + hour + minute + second;
+			timestamp = now.Year.ToString() + month + day + hour + minute + second;
 			return timestamp;
 		}
 
@@ -1597,7 +1598,8 @@ namespace Windows_Mobile_Wiki
 				int selindex = this.pcs.getEditView().SelectionStart;
 
 				String timestamp;
-				timestamp = DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString();
+				DateTime now = DateTime.Now;
+				timestamp = now.ToShortDateString() + " " + now.ToShortTimeString();
 				this.pcs.getEditView().Text = this.pcs.getEditView().Text.Insert(selindex, timestamp);
 				this.pcs.getEditView().Select(selindex + timestamp.Length, 0);
 

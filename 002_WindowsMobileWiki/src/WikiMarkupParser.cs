@@ -1556,7 +1556,6 @@ namespace Windows_Mobile_Wiki
             int startofTag = 0;
             int endofTag = 0;
 
-            String saveval = srchval;
             // special chars are probably in the search string
             // so need to escape those for regex's
             srchval = Regex.Escape(srchval);
@@ -1579,7 +1578,7 @@ namespace Windows_Mobile_Wiki
                 int prelen = temp.Length;
                 if (prelen > 0)
                 {
-                    temp = CaseInsenstiveReplace(temp, srchval, HTML_TAG_OPEN_SEARCHTERM + saveval + HTML_TAG_CLOSE_SEARCHTERM);
+                    temp = CaseInsenstiveReplace(temp, srchval, HTML_TAG_OPEN_SEARCHTERM + "$0" + HTML_TAG_CLOSE_SEARCHTERM); // $0: the text as found
                     int postlen = temp.Length;
                     input = input.Substring(0, startofTag) + temp + input.Substring(endofTag);
                     //determine offset used to find the next HTML tag
