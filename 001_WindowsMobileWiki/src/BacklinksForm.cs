@@ -118,8 +118,9 @@ namespace Windows_Mobile_Wiki
 					}
 				}
 			}
-			catch (System.Exception)
+			catch (System.Exception e)
 			{
+				MessageBox.Show("Failed to scan the pages for backlinks (" + e.Message + ")", "ERROR");
 			}
 			Cursor.Current = Cursors.Default;
 		}

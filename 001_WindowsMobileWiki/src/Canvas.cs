@@ -56,6 +56,7 @@ namespace Windows_Mobile_Wiki
                 if (g.Color.Equals(l.GetColor()) == false)
                 {
                     g.Color = l.GetColor();
+                    pb.Dispose();
                     pb = new SolidBrush(l.GetColor());
                 }
 
@@ -68,6 +69,7 @@ namespace Windows_Mobile_Wiki
             }
 
             g.Dispose();
+            pb.Dispose();
         }
 
         private void pictureBox_MouseDown(object sender, MouseEventArgs e)
@@ -200,8 +202,8 @@ namespace Windows_Mobile_Wiki
                 outImage.Save(outFile, ImageFormat.Png);
             }
 
-            outImage.Dispose();
             outGraphics.Dispose();
+            outImage.Dispose();
         }
 
         private void SelectColour(Color newcolor)

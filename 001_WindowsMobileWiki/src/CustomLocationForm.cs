@@ -207,12 +207,15 @@ namespace Windows_Mobile_Wiki
 
         private void okSoftKey_Click(object sender, EventArgs e)
         {
-            // Typed text wins over the list selection; with both empty newLoc becomes just a
-            // backslash.
+            // Typed text wins over the list selection; with both empty the click does nothing.
             string newLoc = txtNewCustomLocation.Text.Trim();
             if (newLoc.Length == 0)
             {
                 newLoc = wikiLocDropDown.Text.Trim();
+            }
+            if (newLoc.Length == 0)
+            {
+                return;
             }
 
             // Ensures a trailing separator, e.g. \Storage Card\Wiki becomes \Storage Card\Wiki\,
@@ -280,8 +283,8 @@ namespace Windows_Mobile_Wiki
                 customLocWriter.WriteLine(item);
                 preferences.addLocation((string)item);
             }
-            // The typed location is appended last, after all listed entries.
-            if (appendNewItem && txtNewCustomLocation.Text.Trim().Length > 0)
+            // The typed location is appended last, after all listed entries, unless listed already.
+            if (appendNewItem && txtNewCustomLocation.Text.Trim().Length > 0 && !wikiLocDropDown.Items.Contains(txtNewCustomLocation.Text.Trim()))
             {
                 customLocWriter.WriteLine(txtNewCustomLocation.Text.Trim());
                 preferences.addLocation(txtNewCustomLocation.Text.Trim());

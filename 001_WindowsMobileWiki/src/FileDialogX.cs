@@ -2,10 +2,10 @@
  * Shows the device filesystem as a tree rooted at "\" and loads each directory's contents only
  * when it is first opened. Each directory node gets a single "*" child so it shows an expand sign.
  * Opening the node, or walking to it through TreeSelect, replaces that child with real entries
- * through PopulateSubTree. Selecting a node writes its full path, plus any preselected file name,
- * into the text box, and OK copies that text into FileName. Callers set FileName and AllowNewFiles
- * before showing the form. Load then either expands the root or walks to the given path, and
- * Activated makes the text box read-only when new files are not allowed.
+ * through PopulateSubTree. Selecting a node writes its full path, plus any preselected file name
+ * after a directory, into the text box, and OK copies that text into FileName. Callers set
+ * FileName and AllowNewFiles before showing the form. Load then either expands the root or walks
+ * to the given path, and Activated makes the text box read-only when new files are not allowed.
  */
 using System;
 using System.ComponentModel;
@@ -121,14 +121,15 @@ namespace Windows_Mobile_Wiki
 		}
 
 		/// <summary>
-		/// The tree handlers are attached only after the initial expansion and TreeSelect, so that
-		/// programmatic navigation does not trigger them. For that reason TreeSelect sets the text
-		/// box itself, and GetTreeNode loads nodes itself.
+		/// The select handler is attached only after the initial expansion and TreeSelect, so that
+		/// programmatic navigation does not trigger it. For that reason TreeSelect sets the text
+		/// box itself. The expand handler comes first, so each directory TreeSelect opens is loaded.
 		/// </summary>
 		private void FileDialogX_Load(object sender, System.EventArgs e)
 		{
 			treeView.Nodes.Add(@"\");
 			PopulateSubTree(treeView.Nodes[0]);
+			treeView.AfterExpand += new TreeViewEventHandler(treeView_AfterExpand);
 			if (FileName.Equals(@"\"))
 			{
 				treeView.Nodes[0].Expand();
@@ -138,7 +139,6 @@ namespace Windows_Mobile_Wiki
 				TreeSelect(FileName);
 			}
 			treeView.AfterSelect += new TreeViewEventHandler(treeView_AfterSelect);
-			treeView.AfterExpand += new TreeViewEventHandler(treeView_AfterExpand);
 			this.Activated +=new EventHandler(ExtFileDialog_Activated);
 
 		}
@@ -244,7 +244,16 @@ namespace Windows_Mobile_Wiki
 			if (nodeCollection.Count==1 && nodeCollection[0].Text.Equals(PLACEHOLDER) )
 			{
 				nodeCollection.Remove(nodeCollection[0]);
-				PopulateSubTree(e.Node);
+				try
+				{
+					PopulateSubTree(e.Node);
+				}
+				catch (Exception ex)
+				{
+					// the directory cannot be listed: it stays empty
+					Cursor.Current = Cursors.Default;
+					MessageBox.Show(ex.Message, "ERROR");
+				}
 			}
 		}
 
@@ -252,8 +261,8 @@ namespace Windows_Mobile_Wiki
 		{
 			//Update textbox
 			textBox.Text=GetFullPath(e.Node);
-			//Append name of preselected file if any
-			if (PreSelectedFileName!=null)
+			//Append name of preselected file if any, to a directory
+			if (PreSelectedFileName!=null && Directory.Exists(textBox.Text))
 			{
 				// Root paths already end with a separator. With "note.txt" preselected, the root
 				// gives "\note.txt" and "\Docs" gives "\Docs\note.txt".
@@ -307,9 +316,8 @@ namespace Windows_Mobile_Wiki
 		}
 
 		/// <summary>
-		/// Loads the parent first if it still holds only the placeholder, because Load walks the
-		/// tree before the expand handler is attached. The match on node text is exact and
-		/// case-sensitive.
+		/// Loads the parent first if it still holds only the placeholder. The match on node text is
+		/// exact and case-sensitive.
 		/// </summary>
 		private TreeNode GetTreeNode(TreeNode parent, string child)
 		{

@@ -211,7 +211,7 @@ namespace Windows_Mobile_Wiki
             lblImageCopyConfirm.Visible = false;
 
             // browse
-            string curDirectory = WikiCommonServices.getWCS().getWikiDirPath().Replace('\\', Path.DirectorySeparatorChar);
+            string curDirectory = WikiCommonServices.getWCS().getWikiDirPath().Replace('\\', Path.DirectorySeparatorChar).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
             FileDialogX fileBrowser = new FileDialogX();
             DialogResult result = fileBrowser.ShowDialog();
             if (result == DialogResult.OK)

@@ -121,6 +121,18 @@ namespace Windows_Mobile_Wiki
             public Bookmark()
             {
             }
+
+            // the same page in the same location, as isBookmarked and deleteBookmark look it up
+            public override bool Equals(object obj)
+            {
+                Bookmark b = obj as Bookmark;
+                return b != null && b.pageName == pageName && b.wikiLocation == wikiLocation;
+            }
+
+            public override int GetHashCode()
+            {
+                return pageName.GetHashCode() ^ wikiLocation.GetHashCode();
+            }
         }
 
         /*
@@ -569,7 +581,7 @@ namespace Windows_Mobile_Wiki
         {
             IEnumerator it = bookmarks.GetEnumerator();
 
-            for (int i = 0; i < idx; ++i)
+            for (int i = 0; i <= idx; ++i)
             {
                 it.MoveNext();
             }

@@ -221,15 +221,15 @@ namespace Windows_Mobile_Wiki
                 searchText = searchText.ToLower();
             }
             // Exact mode keeps the whole text, spaces included, as one term. The other modes split
-            // on single spaces, so "red  fox" yields "red", an empty term and "fox", and an empty
-            // term is found in any text.
+            // on spaces, so "red  fox" yields "red" and "fox". An empty term would be found in any
+            // text, so an empty search has no terms and finds nothing.
             if (this.searchType.SelectedItem.Equals(SEARCHTYPE_EXACT))
             {
-                this.lastSearchStrings = new string[] { searchText };
+                this.lastSearchStrings = searchText.Length > 0 ? new string[] { searchText } : new string[0];
             }
             else
             {
-                lastSearchStrings = searchText.Split(SEARCHSTRINGDELIMS);
+                lastSearchStrings = searchText.Split(SEARCHSTRINGDELIMS, StringSplitOptions.RemoveEmptyEntries);
             }
 
             WikiCommonServices wcs = WikiCommonServices.getWCS();
@@ -280,7 +280,7 @@ namespace Windows_Mobile_Wiki
 
                 // if the results satisfy the search parameters, add the page
                 // to the list box
-                if ((this.searchType.SelectedItem.Equals(SEARCHTYPE_ALL) && numFound >= lastSearchStrings.Length) ||
+                if ((this.searchType.SelectedItem.Equals(SEARCHTYPE_ALL) && numFound > 0 && numFound >= lastSearchStrings.Length) ||
                     (this.searchType.SelectedItem.Equals(SEARCHTYPE_ANY) && numFound > 0) ||
                     (this.searchType.SelectedItem.Equals(SEARCHTYPE_EXACT) && numFound > 0))
                 {

@@ -165,8 +165,11 @@ namespace Windows_Mobile_Wiki
             }
             else
             {
-                //We're going to edit mode
-                openInEditor();
+                //We're going to edit mode, unless the page cannot be read
+                if (!openInEditor())
+                {
+                    return;
+                }
 
                 //Get the cursor back into the last location it was at
                 if (cursorLocation == -1)
@@ -864,16 +867,20 @@ namespace Windows_Mobile_Wiki
         /// <summary>
         /// Reads in the current page file, and sets wikiTextBox's text to it
         /// </summary>
-        public void openInEditor()
+        /// <returns>false if the page could not be read</returns>
+        public bool openInEditor()
         {
             try
             {
                 StreamReader sr = GetPageReader(newPageFile);
                 pcs.getEditView().Text = sr.ReadToEnd();
                 ClosePageReader(sr);
+                return true;
             }
-            catch (Exception)
+            catch (Exception e)
             { //Presumably an invalid page...
+                MessageBox.Show("Failed to open " + getFriendlyName(newPageName) + " for editing (" + e.Message + ")", "ERROR");
+                return false;
             }
         }
 
@@ -1480,7 +1487,7 @@ namespace Windows_Mobile_Wiki
                 pcs.getEditView().Focus();
                 //Cursor position
                 int linkStart = pcs.getEditView().SelectionStart;
-                int linkEnd = linkStart + pcs.getEditView().SelectionLength;
+                int linkEnd = linkStart + pcs.getEditView().SelectedText.Length;
                 if (pcs.getEditView().SelectionStart == pcs.getEditView().Text.Length)
                 { //Special case when we're on the last line :-(
                     pcs.getEditView().Text += prefixTxt;
@@ -1514,8 +1521,9 @@ namespace Windows_Mobile_Wiki
                     {
                         goodposn = 0;
                     }
-                    //Insert the prefix
+                    //Insert the prefix, which moves the selection's end
                     workstring = workstring.Insert(goodposn, prefixTxt);
+                    linkEnd += prefixTxt.Length;
 
                     pos = workstring.IndexOf(pcs.getNewline(),
                         goodposn + prefixTxt.Length);
@@ -1528,6 +1536,7 @@ namespace Windows_Mobile_Wiki
                         }
                         pos += linelen;
                         workstring = workstring.Insert(pos, prefixTxt);
+                        linkEnd += prefixTxt.Length;
                         pos = workstring.IndexOf(pcs.getNewline(), pos); //because pos will contain the new chars
 
                     }

@@ -282,7 +282,7 @@ namespace Windows_Mobile_Wiki
                 this.wcs.getPreferencesStore().setLastKnownLocation(WikiForm.LOC_PHONE);
                 this.wcs.setWikiDirPath(WikiForm.LOC_PHONE);
                 foreach (MenuItem mi in this.locateSoftKey.MenuItems)
-                    if (mi.Text.Equals(WikiForm.LOC_PHONE))
+                    if (mi.Text.Equals("Main memory"))
                         mi.Checked = true; // Set check box
                     else
                         mi.Checked = false;
@@ -863,6 +863,7 @@ namespace Windows_Mobile_Wiki
                 this.MinimizeBox = true;
                 this.ControlBox = true;
                 this.WindowState = FormWindowState.Normal;
+                this.TopMost = false;
                 this.softKeyFullscreenToggle.Checked = false;
             }
             else

@@ -97,6 +97,23 @@ public class BrowsingTests : IDisposable
 	}
 
 	[Fact]
+	public void SearchSkipsExtraSpacesAndAnEmptySearchFindsNothing()
+	{
+		Click("searchSoftKey_Click");
+		SearchForm search = Application.OpenForms.OfType<SearchForm>().Single();
+		Field<ComboBox>(search, "searchType").SelectedIndex = 1;	// any of the words
+		Field<TextBox>(search, "searchString").Text = "beta ";
+		Call(search, "startSearchBtn_Click", null, EventArgs.Empty);
+		Assert.Equal(new object[] { "Other" }, Field<ListBox>(search, "searchResults").Items.Cast<object>());
+
+		Field<ComboBox>(search, "searchType").SelectedIndex = 0;	// all of the words
+		Field<TextBox>(search, "searchString").Text = "";
+		Call(search, "startSearchBtn_Click", null, EventArgs.Empty);
+		Assert.Empty(Field<ListBox>(search, "searchResults").Items);
+		search.Dispose();
+	}
+
+	[Fact]
 	public void InsertsPageLinkInEditMode()
 	{
 		Click("menuItem1_Click");

@@ -118,6 +118,24 @@ namespace WindowsMobileWiki.Tests
         }
 
         [Fact]
+        public void FileDialogOpenedOnAFileGivesAnotherFilePickedInTheTree()
+        {
+            string dir = NewWikiDir();
+            File.WriteAllText(dir + "a.txt", "");
+            File.WriteAllText(dir + "b.txt", "");
+            FileDialogX fd = new FileDialogX();
+            fd.FileName = dir + "a.txt";
+            WhenShown<FileDialogX>(f =>
+            {
+                TreeView tree = Field<TreeView>(f, "treeView");
+                tree.SelectedNode = tree.SelectedNode.NextNode;
+                Call(f, "softkeyOK_Click");
+            });
+            fd.ShowDialog();
+            Assert.Equal(dir + "b.txt", fd.FileName);
+        }
+
+        [Fact]
         public void ParserJoinRendersAndExportsAPage()
         {
             string dir = NewWikiDir();

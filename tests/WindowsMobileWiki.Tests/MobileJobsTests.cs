@@ -203,6 +203,19 @@ public class MobileJobsTests : IDisposable
 	}
 
 	[Fact]
+	public void PreferencesKnowABookmarkedPageAndGiveBookmarksByIndex()
+	{
+		WikiCommonServices wcs = WikiCommonServices.getWCS();
+		PreferencesStore prefs = wcs.getPreferencesStore();
+		prefs.addBookmark("Other", wcs.getWikiDirPath());
+		prefs.addBookmark("My%20Page", wcs.getWikiDirPath());
+
+		Assert.True(prefs.isBookmarked("Other", wcs.getWikiDirPath()));
+		Assert.Equal("Other", prefs.getWikiBookmark(0).pageName);
+		Assert.Equal("My%20Page", prefs.getWikiBookmark(1).pageName);
+	}
+
+	[Fact]
 	public void NavigatorAndBacklinksOpenTheChosenPage()
 	{
 		Click("pageNavigatorSoftKey_Click");
@@ -244,6 +257,15 @@ public class MobileJobsTests : IDisposable
 		WikiCommonServices.getWCS().goToPage("w2%7CAlpha");
 		Assert.Contains("Alpha elsewhere", ShownPage());
 		Assert.False(File.Exists(root + "/otherAlpha.txt"));
+	}
+
+	[Fact]
+	public void CustomLocationOkWithNothingTypedOrChosenKeepsTheWikiFolder()
+	{
+		using (CustomLocationForm locations = new CustomLocationForm(WikiCommonServices.getWCS().getPreferencesStore()))
+			Call(locations, "okSoftKey_Click");
+
+		Assert.Equal(WikiForm.LOC_PHONE, WikiCommonServices.getWCS().getWikiDirPath());
 	}
 
 	[Fact]
