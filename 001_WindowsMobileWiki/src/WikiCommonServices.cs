@@ -1296,34 +1296,35 @@ namespace Windows_Mobile_Wiki
         public static string GenerateTimestamp()
         {
             string month, day, hour, min, sec, result;
+            DateTime now = DateTime.Now; // read once, so that all parts are of the same moment
 
-            month = (DateTime.Now.Month).ToString();
-            if ((DateTime.Now.Month) < 10)
+            month = (now.Month).ToString();
+            if ((now.Month) < 10)
             {
                 month = "0" + month;
             }
-            day = (DateTime.Now.Day).ToString();
-            if ((DateTime.Now.Day) < 10)
+            day = (now.Day).ToString();
+            if ((now.Day) < 10)
             {
                 day = "0" + day;
             }
-            hour = (DateTime.Now.Hour).ToString();
-            if ((DateTime.Now.Hour) < 10)
+            hour = (now.Hour).ToString();
+            if ((now.Hour) < 10)
             {
                 hour = "0" + hour;
             }
-            min = (DateTime.Now.Minute).ToString();
-            if ((DateTime.Now.Minute) < 10)
+            min = (now.Minute).ToString();
+            if ((now.Minute) < 10)
             {
                 min = "0" + min;
             }
-            sec = (DateTime.Now.Second).ToString();
-            if ((DateTime.Now.Second) < 10)
+            sec = (now.Second).ToString();
+            if ((now.Second) < 10)
             {
                 sec = "0" + sec;
             }
 
-            result = DateTime.Now.Year.ToString() + month + day + hour + min + sec;
+            result = now.Year.ToString() + month + day + hour + min + sec;
 
             return result;
 
@@ -1669,7 +1670,8 @@ namespace Windows_Mobile_Wiki
                 pcs.getEditView().Focus();
                 //Cursor position
                 int timestampStart = pcs.getEditView().SelectionStart;
-                string timestamp = DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString();
+                DateTime now = DateTime.Now;
+                string timestamp = now.ToShortDateString() + " " + now.ToShortTimeString();
                 pcs.getEditView().Text = pcs.getEditView().Text.Insert(timestampStart, timestamp);
                 pcs.getEditView().Select(timestampStart + timestamp.Length, 0);
                 //mark the page as dirty...

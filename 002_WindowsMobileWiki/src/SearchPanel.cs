@@ -206,7 +206,7 @@ namespace Windows_Mobile_Wiki
             }
             if (searchType.SelectedItem.Equals(SEARCHTYPE_EXACT))
             {
-                lastSearchStrings = new string[] { search };
+                lastSearchStrings = search.Length > 0 ? new string[] { search } : new string[0];
             }
             else
             {
@@ -247,7 +247,7 @@ namespace Windows_Mobile_Wiki
                         }
                     }
                 }
-                if (((searchType.SelectedItem.Equals(SEARCHTYPE_ALL) && (count >= lastSearchStrings.Length))) ||
+                if (((searchType.SelectedItem.Equals(SEARCHTYPE_ALL) && count > 0 && (count >= lastSearchStrings.Length))) ||
                     ((searchType.SelectedItem.Equals(SEARCHTYPE_ANY) && (count > 0))) ||
                     ((searchType.SelectedItem.Equals(SEARCHTYPE_EXACT) && (count > 0))))
                 {

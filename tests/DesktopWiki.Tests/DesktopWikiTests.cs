@@ -356,6 +356,14 @@ namespace Windows_Mobile_Wiki.Tests
                     Assert.Equal(new[] { "Other" }, Desktop.List(searcher));
                     ((IPageMonitor)searcher).pageRenamed(d.Wcs.getWikiDirPath(), "homepage", "Start");
                     Assert.Equal(new[] { "Other" }, Desktop.List(searcher));
+                    // an empty search finds nothing, whether all terms are asked for or the exact text
+                    Desktop.Find<TextBox>(searcher).Text = "";
+                    foreach (string type in new[] { SearchForm.SEARCHTYPE_ALL, SearchForm.SEARCHTYPE_EXACT })
+                    {
+                        ((ComboBox)searcher.GetType().GetField("searchType", flags).GetValue(searcher)).SelectedItem = type;
+                        searcher.GetType().GetMethod("startSearchBtn_Click", flags).Invoke(searcher, new object[] { null, EventArgs.Empty });
+                        Assert.Empty(Desktop.List(searcher));
+                    }
                 }
             }
         }
