@@ -349,21 +349,22 @@ namespace Windows_Mobile_Wiki.Tests
                 d.Click("Tools", "Search...");
                 foreach (Control searcher in new Control[] { Desktop.Find<SearchPanel>(d.Window), Application.OpenForms.OfType<SearchForm>().Single() })
                 {
-                    Desktop.Find<TextBox>(searcher).Text = "alpha  beta ";
                     BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
-                    ((ComboBox)searcher.GetType().GetField("searchType", flags).GetValue(searcher)).SelectedItem = SearchForm.SEARCHTYPE_ANY;
-                    searcher.GetType().GetMethod("startSearchBtn_Click", flags).Invoke(searcher, new object[] { null, EventArgs.Empty });
+                    Action<string, string> search = (text, type) =>
+                    {
+                        Desktop.Find<TextBox>(searcher).Text = text;
+                        ((ComboBox)searcher.GetType().GetField("searchType", flags).GetValue(searcher)).SelectedItem = type;
+                        searcher.GetType().GetMethod("startSearchBtn_Click", flags).Invoke(searcher, new object[] { null, EventArgs.Empty });
+                    };
+                    search("alpha  beta ", SearchForm.SEARCHTYPE_ANY);
                     Assert.Equal(new[] { "Other" }, Desktop.List(searcher));
                     ((IPageMonitor)searcher).pageRenamed(d.Wcs.getWikiDirPath(), "homepage", "Start");
                     Assert.Equal(new[] { "Other" }, Desktop.List(searcher));
                     // an empty search finds nothing, whether all terms are asked for or the exact text
-                    Desktop.Find<TextBox>(searcher).Text = "";
-                    foreach (string type in new[] { SearchForm.SEARCHTYPE_ALL, SearchForm.SEARCHTYPE_EXACT })
-                    {
-                        ((ComboBox)searcher.GetType().GetField("searchType", flags).GetValue(searcher)).SelectedItem = type;
-                        searcher.GetType().GetMethod("startSearchBtn_Click", flags).Invoke(searcher, new object[] { null, EventArgs.Empty });
-                        Assert.Empty(Desktop.List(searcher));
-                    }
+                    search("", SearchForm.SEARCHTYPE_ALL);
+                    Assert.Empty(Desktop.List(searcher));
+                    search("", SearchForm.SEARCHTYPE_EXACT);
+                    Assert.Empty(Desktop.List(searcher));
                 }
             }
         }
@@ -379,9 +380,10 @@ namespace Windows_Mobile_Wiki.Tests
                 d.GoTo("Apple");
                 d.GoTo("Berry");
                 ListBox history = Desktop.Find<ListBox>(Desktop.Find<HistoryPanel>(d.Window));
-                MethodInfo press = typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance);
+                BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+                MethodInfo press = typeof(Control).GetMethod("OnKeyPress", flags);
                 press.Invoke(history, new object[] { new KeyPressEventArgs('a') });
-                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(history, new object[] { new KeyEventArgs(Keys.Return) });
+                typeof(Control).GetMethod("OnKeyDown", flags).Invoke(history, new object[] { new KeyEventArgs(Keys.Return) });
                 Desktop.Pump();
                 Assert.Equal("Apple", d.Shown);
                 press.Invoke(history, new object[] { new KeyPressEventArgs('b') });
