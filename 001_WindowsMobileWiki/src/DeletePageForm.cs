@@ -186,7 +186,7 @@ namespace Windows_Mobile_Wiki
 			else 
 			{
 				// Deleted pages
-				extension = ".del";
+				extension = WikiCommonServices.DEL_PAGE_EXTENSION;
 				deleted = true;
 			}
 			allpages = Directory.GetFiles(WikiCommonServices.getWCS().getWikiDirPath(), "*" + extension);			
@@ -241,7 +241,7 @@ namespace Windows_Mobile_Wiki
 					return;
 
 				String selectedPageName = (String)pageList.SelectedItem;
-				String filePath = WikiCommonServices.getWCS().friendlyNameToFullPath(selectedPageName, ".del");
+				String filePath = WikiCommonServices.getWCS().friendlyNameToFullPath(selectedPageName, WikiCommonServices.DEL_PAGE_EXTENSION);
 				File.Delete(filePath);
 			} 
 			else 

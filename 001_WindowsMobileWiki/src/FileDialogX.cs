@@ -127,10 +127,10 @@ namespace Windows_Mobile_Wiki
 		/// </summary>
 		private void FileDialogX_Load(object sender, System.EventArgs e)
 		{
-			treeView.Nodes.Add(@"\");
+			treeView.Nodes.Add(ROOT);
 			PopulateSubTree(treeView.Nodes[0]);
 			treeView.AfterExpand += new TreeViewEventHandler(treeView_AfterExpand);
-			if (FileName.Equals(@"\"))
+			if (FileName.Equals(ROOT))
 			{
 				treeView.Nodes[0].Expand();
 			}
@@ -266,7 +266,7 @@ namespace Windows_Mobile_Wiki
 			{
 				// Root paths already end with a separator. With "note.txt" preselected, the root
 				// gives "\note.txt" and "\Docs" gives "\Docs\note.txt".
-				if (textBox.Text.Equals(@"\")) 
+				if (textBox.Text.Equals(ROOT)) 
 				{
 					textBox.Text+= PreSelectedFileName;
 				}

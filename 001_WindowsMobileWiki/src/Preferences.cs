@@ -76,32 +76,32 @@ namespace Windows_Mobile_Wiki {
 
 			int boldEnabled = preferenceStore.isBoldEnabled();
 			switch(boldEnabled) {
-				case 1: btnBoldEnable.Checked = true; btnBoldEnable.Focus(); break;
-				case 0: btnBoldDisable.Checked = true; btnBoldDisable.Focus(); break;
-				case 2: btnBoldSmart.Checked = true; btnBoldSmart.Focus(); break;
+				case PreferencesStore.MARKUP_ENABLED: btnBoldEnable.Checked = true; btnBoldEnable.Focus(); break;
+				case PreferencesStore.MARKUP_DISABLED: btnBoldDisable.Checked = true; btnBoldDisable.Focus(); break;
+				case PreferencesStore.MARKUP_SMART: btnBoldSmart.Checked = true; btnBoldSmart.Focus(); break;
 			}
 			int italicEnabled = preferenceStore.isItalicEnabled();
 			switch(italicEnabled) {
-				case 1: btnItalicEnable.Checked = true; break;
-				case 0: btnItalicDisable.Checked = true; break;
-				case 2: btnItalicSmart.Checked = true; break;
+				case PreferencesStore.MARKUP_ENABLED: btnItalicEnable.Checked = true; break;
+				case PreferencesStore.MARKUP_DISABLED: btnItalicDisable.Checked = true; break;
+				case PreferencesStore.MARKUP_SMART: btnItalicSmart.Checked = true; break;
 			}
 			int underlineEnabled = preferenceStore.isUnderlineEnabled();
 			switch(underlineEnabled) {
-				case 1: btnUnderlineEnable.Checked = true; break;
-				case 0: btnUnderlineDisable.Checked = true; break;
-				case 2: btnUnderlineSmart.Checked = true; break;
+				case PreferencesStore.MARKUP_ENABLED: btnUnderlineEnable.Checked = true; break;
+				case PreferencesStore.MARKUP_DISABLED: btnUnderlineDisable.Checked = true; break;
+				case PreferencesStore.MARKUP_SMART: btnUnderlineSmart.Checked = true; break;
 			}
 			int strikeEnabled = preferenceStore.isStrikeEnabled();
 			switch(strikeEnabled) {
-				case 1: btnStrikeEnable.Checked = true; break;
-				case 0: btnStrikeDisable.Checked = true; break;
-				case 2: btnStrikeSmart.Checked = true; break;
+				case PreferencesStore.MARKUP_ENABLED: btnStrikeEnable.Checked = true; break;
+				case PreferencesStore.MARKUP_DISABLED: btnStrikeDisable.Checked = true; break;
+				case PreferencesStore.MARKUP_SMART: btnStrikeSmart.Checked = true; break;
 			}
 			int hyperlinks = preferenceStore.isLinksEnabled();
 			switch(hyperlinks) {
-				case 1: btnLinkMarkupEnable.Checked = true; break;
-				case 0: btnLinkMarkupDisable.Checked = true; break;
+				case PreferencesStore.MARKUP_ENABLED: btnLinkMarkupEnable.Checked = true; break;
+				case PreferencesStore.MARKUP_DISABLED: btnLinkMarkupDisable.Checked = true; break;
 			}
 			btnEnableSmilies.Checked = preferenceStore.areSmileysEnabled();
 			btnPageCreated.Checked = preferenceStore.isPageCreatedEnabled();
@@ -125,41 +125,41 @@ namespace Windows_Mobile_Wiki {
 
 		private void btnOK_Click(object sender, System.EventArgs e) {
 			if (btnBoldEnable.Checked) {
-				preferenceStore.setBoldEnabled(1);
+				preferenceStore.setBoldEnabled(PreferencesStore.MARKUP_ENABLED);
 			} else if (btnBoldSmart.Checked) {
-				preferenceStore.setBoldEnabled(2);
+				preferenceStore.setBoldEnabled(PreferencesStore.MARKUP_SMART);
 			} else {
-				preferenceStore.setBoldEnabled(0);
+				preferenceStore.setBoldEnabled(PreferencesStore.MARKUP_DISABLED);
 			}
 
 			if (btnItalicEnable.Checked) {
-				preferenceStore.setItalicEnabled(1);
+				preferenceStore.setItalicEnabled(PreferencesStore.MARKUP_ENABLED);
 			} else if (btnItalicSmart.Checked) {
-				preferenceStore.setItalicEnabled(2);
+				preferenceStore.setItalicEnabled(PreferencesStore.MARKUP_SMART);
 			} else {
-				preferenceStore.setItalicEnabled(0);
+				preferenceStore.setItalicEnabled(PreferencesStore.MARKUP_DISABLED);
 			}
 
 			if (btnUnderlineEnable.Checked) {
-				preferenceStore.setUnderlineEnabled(1);
+				preferenceStore.setUnderlineEnabled(PreferencesStore.MARKUP_ENABLED);
 			} else if (btnUnderlineSmart.Checked) {
-				preferenceStore.setUnderlineEnabled(2);
+				preferenceStore.setUnderlineEnabled(PreferencesStore.MARKUP_SMART);
 			} else {
-				preferenceStore.setUnderlineEnabled(0);
+				preferenceStore.setUnderlineEnabled(PreferencesStore.MARKUP_DISABLED);
 			}
 
 			if (btnStrikeEnable.Checked) {
-				preferenceStore.setStrikeEnabled(1);
+				preferenceStore.setStrikeEnabled(PreferencesStore.MARKUP_ENABLED);
 			} else if (btnStrikeSmart.Checked) {
-				preferenceStore.setStrikeEnabled(2);
+				preferenceStore.setStrikeEnabled(PreferencesStore.MARKUP_SMART);
 			} else {
-				preferenceStore.setStrikeEnabled(0);
+				preferenceStore.setStrikeEnabled(PreferencesStore.MARKUP_DISABLED);
 			}
 
 			if (btnLinkMarkupEnable.Checked) {
-				preferenceStore.setLinksEnabled(1);
+				preferenceStore.setLinksEnabled(PreferencesStore.MARKUP_ENABLED);
 			} else if (btnLinkMarkupDisable.Checked) {
-				preferenceStore.setLinksEnabled(0);
+				preferenceStore.setLinksEnabled(PreferencesStore.MARKUP_DISABLED);
 			}
 
 			preferenceStore.enableSmileySupport(btnEnableSmilies.Checked);

@@ -278,7 +278,7 @@ namespace Windows_Mobile_Wiki
             WikiCommonServices.templateText = WikiCommonServices.templateText.Replace(notWikiBraceCurPage, notWikiBraceNewPage);
             
             // write out modified template
-            StreamWriter mtplWriter = new StreamWriter(wcs.getWikiDirPath() + "template.mod");
+            StreamWriter mtplWriter = new StreamWriter(wcs.getWikiDirPath() + WikiCommonServices.TEMPLATE_FILENAME);
             mtplWriter.Write(WikiCommonServices.templateText); mtplWriter.Flush(); mtplWriter.Close();
 
             // change pagename

@@ -580,7 +580,7 @@ namespace Windows_Mobile_Wiki
         {
             StreamWriter sw;
             sw = new StreamWriter(pcs.getWebpagePath());
-            sw.Write(WikiMarkupParser.parseWikiPage(newPageFile, preferences, pcs, -1, searchStrings, 0));
+            sw.Write(WikiMarkupParser.parseWikiPage(newPageFile, preferences, pcs, -1, searchStrings, WikiMarkupParser.EXPORT_OFF));
             sw.Flush();
             sw.Close();
         }
@@ -677,7 +677,7 @@ namespace Windows_Mobile_Wiki
 
                 StreamWriter sw; //don't use GetPageWriter because it's an export...
                 sw = new StreamWriter(exportFilename);
-                sw.Write(WikiMarkupParser.parseWikiPage(newPageFile, preferences, pcs, -1, searchStrings, 1));
+                sw.Write(WikiMarkupParser.parseWikiPage(newPageFile, preferences, pcs, -1, searchStrings, WikiMarkupParser.EXPORT_SINGLEPAGE));
                 sw.Flush();
                 sw.Close();
                 SetCursor(Cursors.Default);

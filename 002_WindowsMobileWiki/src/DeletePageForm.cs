@@ -201,7 +201,7 @@ namespace Windows_Mobile_Wiki
             }
             else  // Deleted page
             {
-                ext = ".del";
+                ext = WikiCommonServices.DEL_PAGE_EXTENSION;
                 newestFirst = true;
             }
 
@@ -241,7 +241,7 @@ namespace Windows_Mobile_Wiki
                 WikiCommonServices.restorePseudoDeletedPage(item);
 
                 callback.notifyPageMonitors(
-                    2, parentDirLoc, WikiCommonServices.getUnfriendlyName(item));
+                    WikiCommonServices.NOTIFY_CREATE, parentDirLoc, WikiCommonServices.getUnfriendlyName(item));
             }
 
             populateList();
@@ -265,7 +265,7 @@ namespace Windows_Mobile_Wiki
                     fileList.SelectedItems.CopyTo(items, 0);
                     foreach (string item in items)
                     {
-                        string pageFile = WikiCommonServices.getWCS().friendlyNameToFullPath(item, ".del");
+                        string pageFile = WikiCommonServices.getWCS().friendlyNameToFullPath(item, WikiCommonServices.DEL_PAGE_EXTENSION);
                         File.Delete(pageFile);
                     }
 
@@ -285,7 +285,7 @@ namespace Windows_Mobile_Wiki
                     WikiCommonServices.pseudoDeletePage(item);
 
                     callback.notifyPageMonitors(
-                        1, parentDirLoc, WikiCommonServices.getUnfriendlyName(item));
+                        WikiCommonServices.NOTIFY_DELETE, parentDirLoc, WikiCommonServices.getUnfriendlyName(item));
                 }
             }
         }

@@ -269,9 +269,9 @@ namespace Windows_Mobile_Wiki
         }
 
         /// <summary>
-        /// Tells each location monitor that a wiki location was deleted (1), added (2) or activated (3).
+        /// Tells each location monitor that a wiki location was deleted, added or activated.
         /// </summary>
-        /// <param name="cmd">1 deleted, 2 added, 3 activated.</param>
+        /// <param name="cmd">One of WikiCommonServices.NOTIFY_DELETE, NOTIFY_CREATE, NOTIFY_ACTIVE.</param>
         /// <param name="wikiloc">The wiki location.</param>
         public void notifyLocationMonitors(int cmd, String wikiloc)
         {
@@ -279,13 +279,13 @@ namespace Windows_Mobile_Wiki
             {
                 switch (cmd)
                 {
-                    case 1:
+                    case WikiCommonServices.NOTIFY_DELETE:
                         monitor.locationDeleted(wikiloc);
                         break;
-                    case 2:
+                    case WikiCommonServices.NOTIFY_CREATE:
                         monitor.locationAdded(wikiloc);
                         break;
-                    case 3:
+                    case WikiCommonServices.NOTIFY_ACTIVE:
                         monitor.locationActivated(wikiloc);
                         break;
                 }
@@ -357,7 +357,7 @@ namespace Windows_Mobile_Wiki
                 if (!location.EndsWith(Path.DirectorySeparatorChar.ToString()))
                     location += Path.DirectorySeparatorChar;
                 this.wcs.getPreferencesStore().addLocation(location);
-                this.notifyLocationMonitors(2, location);
+                this.notifyLocationMonitors(WikiCommonServices.NOTIFY_CREATE, location);
                 this.initialiseLocations();
             }
         }

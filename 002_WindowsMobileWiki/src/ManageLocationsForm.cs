@@ -282,7 +282,7 @@ namespace Windows_Mobile_Wiki {
                 String shortname = this.locationsGrid.SelectedRows[0].Cells[1].Value.ToString();
                 String path = this.locationsGrid.SelectedRows[0].Cells[2].Value.ToString();
                 WikiCommonServices.getWCS().getPreferencesStore().deleteLocation(path, shortname);
-                this.gui.notifyLocationMonitors(1, path);
+                this.gui.notifyLocationMonitors(WikiCommonServices.NOTIFY_DELETE, path);
                 this.locationsGrid.Rows.Remove(this.locationsGrid.SelectedRows[0]);
             }
         }

@@ -101,10 +101,10 @@ namespace Windows_Mobile_Wiki
                 // movePage receives the friendly name shown in the list, while the notifications
                 // below receive it converted back with getUnfriendlyName.
                 WikiCommonServices.movePage(pagename, currentWikiLocation_Full, otherWikiLocation_Full);
-                // Each page produces two notifications: code 1 with the current location, then
-                // code 2 with the target location.
-                callback.notifyPageMonitors(1, currentWikiLocation_Full, WikiCommonServices.getUnfriendlyName(pagename));
-                callback.notifyPageMonitors(2, otherWikiLocation_Full, WikiCommonServices.getUnfriendlyName(pagename));
+                // Each page produces two notifications: NOTIFY_DELETE with the current location, then
+                // NOTIFY_CREATE with the target location.
+                callback.notifyPageMonitors(WikiCommonServices.NOTIFY_DELETE, currentWikiLocation_Full, WikiCommonServices.getUnfriendlyName(pagename));
+                callback.notifyPageMonitors(WikiCommonServices.NOTIFY_CREATE, otherWikiLocation_Full, WikiCommonServices.getUnfriendlyName(pagename));
             }
             // The form also closes when no pages were selected; in that case the loop does
             // nothing.

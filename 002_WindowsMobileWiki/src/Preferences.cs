@@ -850,15 +850,15 @@ namespace Windows_Mobile_Wiki
 			int boldEnabled = this.preferenceStore.isBoldEnabled();
 			switch (boldEnabled)
 			{
-				case 1:
+				case PreferencesStore.MARKUP_ENABLED:
 					this.btnBoldEnable.Checked = true;
 					break;
 
-				case 0:
+				case PreferencesStore.MARKUP_DISABLED:
 					this.btnBoldDisable.Checked = true;
 					break;
 
-				case 2:
+				case PreferencesStore.MARKUP_SMART:
 					this.btnBoldSmart.Checked = true;
 					break;
 			}
@@ -866,15 +866,15 @@ namespace Windows_Mobile_Wiki
 			int italicEnabled = this.preferenceStore.isItalicEnabled();
 			switch (italicEnabled)
 			{
-				case 1:
+				case PreferencesStore.MARKUP_ENABLED:
 					this.btnItalicEnable.Checked = true;
 					break;
 
-				case 0:
+				case PreferencesStore.MARKUP_DISABLED:
 					this.btnItalicDisable.Checked = true;
 					break;
 
-				case 2:
+				case PreferencesStore.MARKUP_SMART:
 					this.btnItalicSmart.Checked = true;
 					break;
 			}
@@ -882,15 +882,15 @@ namespace Windows_Mobile_Wiki
 			int underlineEnabled = this.preferenceStore.isUnderlineEnabled();
 			switch (underlineEnabled)
 			{
-				case 1:
+				case PreferencesStore.MARKUP_ENABLED:
 					this.btnUnderlineEnable.Checked = true;
 					break;
 
-				case 0:
+				case PreferencesStore.MARKUP_DISABLED:
 					this.btnUnderlineDisable.Checked = true;
 					break;
 
-				case 2:
+				case PreferencesStore.MARKUP_SMART:
 					this.btnUnderlineSmart.Checked = true;
 					break;
 
@@ -899,15 +899,15 @@ namespace Windows_Mobile_Wiki
 			int strikeEnabled = preferenceStore.isStrikeEnabled();
 			switch (strikeEnabled)
 			{
-				case 1:
+				case PreferencesStore.MARKUP_ENABLED:
 					this.btnStrikeEnable.Checked = true;
 					break;
 
-				case 0:
+				case PreferencesStore.MARKUP_DISABLED:
 					this.btnStrikeDisable.Checked = true;
 					break;
 
-				case 2:
+				case PreferencesStore.MARKUP_SMART:
 					this.btnStrikeSmart.Checked = true;
 					break;
 
@@ -917,11 +917,11 @@ namespace Windows_Mobile_Wiki
 			int linksEnabled = this.preferenceStore.isLinksEnabled();
 			switch (linksEnabled)
 			{
-				case 1:
+				case PreferencesStore.MARKUP_ENABLED:
 					this.btnLinkMarkupEnable.Checked = true;
 					break;
 
-				case 0:
+				case PreferencesStore.MARKUP_DISABLED:
 					this.btnLinkMarkupDisable.Checked = true;
 					break;
 			}
@@ -981,63 +981,63 @@ namespace Windows_Mobile_Wiki
 		{
 			if (this.btnBoldEnable.Checked)
 			{
-				this.preferenceStore.setBoldEnabled(1);
+				this.preferenceStore.setBoldEnabled(PreferencesStore.MARKUP_ENABLED);
 			}
 			else if (this.btnBoldSmart.Checked)
 			{
-				this.preferenceStore.setBoldEnabled(2);
+				this.preferenceStore.setBoldEnabled(PreferencesStore.MARKUP_SMART);
 			}
 			else
 			{
-				this.preferenceStore.setBoldEnabled(0);
+				this.preferenceStore.setBoldEnabled(PreferencesStore.MARKUP_DISABLED);
 			}
 
 			if (this.btnItalicEnable.Checked)
 			{
-				this.preferenceStore.setItalicEnabled(1);
+				this.preferenceStore.setItalicEnabled(PreferencesStore.MARKUP_ENABLED);
 			}
 			else if (this.btnItalicSmart.Checked)
 			{
-				this.preferenceStore.setItalicEnabled(2);
+				this.preferenceStore.setItalicEnabled(PreferencesStore.MARKUP_SMART);
 			}
 			else
 			{
-				this.preferenceStore.setItalicEnabled(0);
+				this.preferenceStore.setItalicEnabled(PreferencesStore.MARKUP_DISABLED);
 			}
 
 			if (this.btnUnderlineEnable.Checked)
 			{
-				this.preferenceStore.setUnderlineEnabled(1);
+				this.preferenceStore.setUnderlineEnabled(PreferencesStore.MARKUP_ENABLED);
 			}
 			else if (this.btnUnderlineSmart.Checked)
 			{
-				this.preferenceStore.setUnderlineEnabled(2);
+				this.preferenceStore.setUnderlineEnabled(PreferencesStore.MARKUP_SMART);
 			}
 			else
 			{
-				this.preferenceStore.setUnderlineEnabled(0);
+				this.preferenceStore.setUnderlineEnabled(PreferencesStore.MARKUP_DISABLED);
 			}
 
 			if (this.btnStrikeEnable.Checked)
 			{
-				this.preferenceStore.setStrikeEnabled(1);
+				this.preferenceStore.setStrikeEnabled(PreferencesStore.MARKUP_ENABLED);
 			}
 			else if (this.btnStrikeSmart.Checked)
 			{
-				this.preferenceStore.setStrikeEnabled(2);
+				this.preferenceStore.setStrikeEnabled(PreferencesStore.MARKUP_SMART);
 			}
 			else
 			{
-				this.preferenceStore.setStrikeEnabled(0);
+				this.preferenceStore.setStrikeEnabled(PreferencesStore.MARKUP_DISABLED);
 			}
 
 			if (this.btnLinkMarkupEnable.Checked)
 			{
-				this.preferenceStore.setLinksEnabled(1);
+				this.preferenceStore.setLinksEnabled(PreferencesStore.MARKUP_ENABLED);
 			}
 			else if (this.btnLinkMarkupDisable.Checked)
 			{
-				this.preferenceStore.setLinksEnabled(0);
+				this.preferenceStore.setLinksEnabled(PreferencesStore.MARKUP_DISABLED);
 			}
 
 			this.preferenceStore.enableSmileySupport(this.btnSmileyEnable.Checked);

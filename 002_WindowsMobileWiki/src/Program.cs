@@ -109,7 +109,7 @@ namespace Windows_Mobile_Wiki
                 {
                     // always generate printable versions of the document with no estimated time
                     String generatedContent =
-                        WikiMarkupParser.parseWikiPage(htpfile, ps, helper, -1, new string[0], 2).ToString();
+                        WikiMarkupParser.parseWikiPage(htpfile, ps, helper, -1, new string[0], WikiMarkupParser.EXPORT_WHOLEWIKI).ToString();
                     String htmfile = Path.ChangeExtension(htpfile, ".htm");
                     htmfile = destinationpath + Path.DirectorySeparatorChar + Path.GetFileName(htmfile);
                     using (System.IO.StreamWriter htmlfile = new System.IO.StreamWriter(htmfile))

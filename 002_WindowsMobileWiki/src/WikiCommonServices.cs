@@ -108,7 +108,7 @@ namespace Windows_Mobile_Wiki
 
 		public static String EscapeDataString(String pagename)
 		{
-			pagename = pagename.Replace("&", SEARCH_URI_DELIMIM_PREFIX_ALT);
+			pagename = pagename.Replace(SEARCH_URI_DELIMIM_PREFIX, SEARCH_URI_DELIMIM_PREFIX_ALT);
 			pagename = pagename.Replace("*", "%2A");
 			pagename = pagename.Replace("/", "%2F");
 			pagename = pagename.Replace(":", "%3A");
@@ -574,7 +574,7 @@ namespace Windows_Mobile_Wiki
 		public void openInBrowser()
 		{
 			StreamWriter sw = new StreamWriter(pcs.getWebpagePath());
-			sw.Write(WikiMarkupParser.parseWikiPage(newPageFile, preferences, pcs, pcs.getEditView().SelectionStart, searchStrings, 0));
+			sw.Write(WikiMarkupParser.parseWikiPage(newPageFile, preferences, pcs, pcs.getEditView().SelectionStart, searchStrings, WikiMarkupParser.EXPORT_OFF));
 			sw.Flush();
 			sw.Close();
 		}
@@ -660,7 +660,7 @@ namespace Windows_Mobile_Wiki
 
 				//Create the exported file
 				StreamWriter sw = new StreamWriter(selectedFileName);
-				sw.Write(WikiMarkupParser.parseWikiPage(newPageFile, preferences, pcs, -1, searchStrings, 1));
+				sw.Write(WikiMarkupParser.parseWikiPage(newPageFile, preferences, pcs, -1, searchStrings, WikiMarkupParser.EXPORT_SINGLEPAGE));
 				sw.Flush();
 				sw.Close();
 				SetCursor(Cursors.Default);

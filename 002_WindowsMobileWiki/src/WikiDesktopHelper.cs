@@ -386,7 +386,7 @@ namespace Windows_Mobile_Wiki
             stream.Write(template);
             wcs.ClosePageWriter(stream);
 
-            gui.notifyPageMonitors(2,
+            gui.notifyPageMonitors(WikiCommonServices.NOTIFY_CREATE,
             wcs.getWikiDirPath(), pagename);
         }
 
@@ -394,7 +394,7 @@ namespace Windows_Mobile_Wiki
         {
             if (gui == null) return; // -export runs without the window
             this.gui.notifyLocationMonitors(
-                 3, newloc);
+                 WikiCommonServices.NOTIFY_ACTIVE, newloc);
 
         }
 

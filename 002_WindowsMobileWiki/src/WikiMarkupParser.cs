@@ -1605,15 +1605,15 @@ namespace Windows_Mobile_Wiki
         }
 
 
-        private static void DrawSmiley(StringBuilder body, char smileyType, IWikiCode pcs, int isExporting)
+        private static void DrawSmiley(StringBuilder body, char smileyType, IWikiCode pcs, int exportPage)
         {
             body.Append(HTML_TAG_OPEN_IMG);
-            if (isExporting == 0)
+            if (exportPage == EXPORT_OFF)
             {
                 body.Append(pcs.getInstallPath());
                 body.Append("\\");
             }
-            if (isExporting != 1)
+            if (exportPage != EXPORT_SINGLEPAGE)
             {
                 body.Append(SMILEY_DIR);
                 body.Append("\\");
@@ -1656,11 +1656,11 @@ namespace Windows_Mobile_Wiki
         {
             switch (styleSetting)
             {
-                case 0:
+                case PreferencesStore.MARKUP_DISABLED:
                     return false;
-                case 1:
+                case PreferencesStore.MARKUP_ENABLED:
                     break;
-                case 2:
+                case PreferencesStore.MARKUP_SMART:
                     if (styleEnabled && (pos == 0 || !IsSplitter(line, pos - 1)) && IsSplitter(line, pos + 1))
                     {
                         break;
