@@ -137,18 +137,18 @@ namespace Windows_Mobile_Wiki
 
                 for (; ; )
                 {
-                    string name = bookmarkFile.ReadLine();
-                    string path = bookmarkFile.ReadLine();
+                    string wikiLocation = bookmarkFile.ReadLine();
+                    string pageName = bookmarkFile.ReadLine();
                     // Stops at end of file; a trailing unpaired line is ignored.
-                    if (name == null || path == null)
+                    if (wikiLocation == null || pageName == null)
                         break;
 
                     // Row text is the friendly form of the second line, then the friendly form of
                     // the first in parentheses.
                     this.lstboxBookmarks.Items.Add(
-                        WikiCommonServices.getFriendlyName(path)
+                        WikiCommonServices.getFriendlyName(pageName)
                       + "      ("
-                      + WikiCommonServices.getFriendlyName(name)
+                      + WikiCommonServices.getFriendlyName(wikiLocation)
                       + ")");
                 }
                 bookmarkFile.Close();
@@ -171,20 +171,20 @@ namespace Windows_Mobile_Wiki
             StreamReader input = new StreamReader(WikiMobileHelper.BOOKMARKS_FILE_PATH);
             for (; ; )
             {
-                string name = input.ReadLine();
-                string path = input.ReadLine();
+                string wikiLocation = input.ReadLine();
+                string pageName = input.ReadLine();
 
-                if (name == null || path == null)
+                if (wikiLocation == null || pageName == null)
                     break;
 
                 // Copies every pair except the selected one, with newline endings; with pairs A,
                 // B, C and row 1 selected, the file becomes A, C.
                 if (i != selectedIndex)
                 {
-                    final.Append(name);
+                    final.Append(wikiLocation);
                     final.Append("\n");
 
-                    final.Append(path);
+                    final.Append(pageName);
                     final.Append("\n");
                 }
 
@@ -226,15 +226,15 @@ namespace Windows_Mobile_Wiki
                 int i = 0;
                 StringBuilder first = new StringBuilder();
                 StringBuilder whole = new StringBuilder();
-                string name, path;
+                string wikiLocation, pageName;
 
                 StreamReader input = new StreamReader(WikiMobileHelper.BOOKMARKS_FILE_PATH);
                 for (; ; )
                 {
-                    name = input.ReadLine();
-                    path = input.ReadLine();
+                    wikiLocation = input.ReadLine();
+                    pageName = input.ReadLine();
 
-                    if (name == null || path == null)
+                    if (wikiLocation == null || pageName == null)
                         break;
 
                     // Swaps pairs current-1 and current by holding the earlier pair in first and
@@ -242,25 +242,25 @@ namespace Windows_Mobile_Wiki
                     // is held, then B is written followed by A, then C, giving B, A, C.
                     if (i < idx1 || i > idx2)
                     {
-                        whole.Append(name);
+                        whole.Append(wikiLocation);
                         whole.Append("\n");
 
-                        whole.Append(path);
+                        whole.Append(pageName);
                         whole.Append("\n");
                     }
                     else if (i == idx2)
                     {
-                        whole.Append(name);
+                        whole.Append(wikiLocation);
                         whole.Append("\n");
-                        whole.Append(path);
+                        whole.Append(pageName);
                         whole.Append("\n");
                         whole.Append(first.ToString());
                     }
                     else
                     {
-                        first.Append(name);
+                        first.Append(wikiLocation);
                         first.Append("\n");
-                        first.Append(path);
+                        first.Append(pageName);
                         first.Append("\n");
                     }
 
@@ -297,40 +297,40 @@ namespace Windows_Mobile_Wiki
                 int i = 0;
                 StringBuilder first = new StringBuilder();
                 StringBuilder whole = new StringBuilder();
-                string name, path;
+                string wikiLocation, pageName;
 
                 StreamReader input = new StreamReader(WikiMobileHelper.BOOKMARKS_FILE_PATH);
                 for (; ; )
                 {
-                    name = input.ReadLine();
-                    path = input.ReadLine();
+                    wikiLocation = input.ReadLine();
+                    pageName = input.ReadLine();
 
-                    if (name == null || path == null)
+                    if (wikiLocation == null || pageName == null)
                         break;
 
                     // Mirrors btnMoveUp_Click with idx1 as the later pair: the current pair is
                     // held in first and written after pair current+1.
                     if (i > idx1 || i < idx2)
                     {
-                        whole.Append(name);
+                        whole.Append(wikiLocation);
                         whole.Append("\n");
 
-                        whole.Append(path);
+                        whole.Append(pageName);
                         whole.Append("\n");
                     }
                     else if (i == idx1)
                     {
-                        whole.Append(name);
+                        whole.Append(wikiLocation);
                         whole.Append("\n");
-                        whole.Append(path);
+                        whole.Append(pageName);
                         whole.Append("\n");
                         whole.Append(first.ToString());
                     }
                     else
                     {
-                        first.Append(name);
+                        first.Append(wikiLocation);
                         first.Append("\n");
-                        first.Append(path);
+                        first.Append(pageName);
                         first.Append("\n");
                     }
 

@@ -47,28 +47,28 @@ namespace Windows_Mobile_Wiki
         {
             Graphics gx = e.Graphics;
 
-            Pen g = new Pen(this.selectedColor);
-            g.Width = selectedPenWidth;
+            Pen pen = new Pen(this.selectedColor);
+            pen.Width = selectedPenWidth;
             SolidBrush pb = new SolidBrush(this.selectedColor);
 
             foreach (CanvasLine l in lines)
             {
-                if (g.Color.Equals(l.GetColor()) == false)
+                if (pen.Color.Equals(l.GetColor()) == false)
                 {
-                    g.Color = l.GetColor();
+                    pen.Color = l.GetColor();
                     pb.Dispose();
                     pb = new SolidBrush(l.GetColor());
                 }
 
-                if (g.Width != l.GetWidth())
+                if (pen.Width != l.GetWidth())
                 {
-                    g.Width = l.GetWidth();
+                    pen.Width = l.GetWidth();
                 }
 
-                gx.DrawLines(g, l.GetPoints());
+                gx.DrawLines(pen, l.GetPoints());
             }
 
-            g.Dispose();
+            pen.Dispose();
             pb.Dispose();
         }
 
@@ -127,9 +127,9 @@ namespace Windows_Mobile_Wiki
 
                 if (newPoint.Y < imageBounds.Top)
                 {
-                    int g = imageBounds.Top - newPoint.Y;
+                    int lh = imageBounds.Top - newPoint.Y;
                     imageBounds.Y = newPoint.Y;
-                    imageBounds.Height += g;
+                    imageBounds.Height += lh;
                 }
                 else if (newPoint.Y > imageBounds.Bottom)
                 {

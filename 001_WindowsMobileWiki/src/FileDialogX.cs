@@ -139,7 +139,7 @@ namespace Windows_Mobile_Wiki
 				TreeSelect(FileName);
 			}
 			treeView.AfterSelect += new TreeViewEventHandler(treeView_AfterSelect);
-			this.Activated +=new EventHandler(ExtFileDialog_Activated);
+			this.Activated +=new EventHandler(FileDialogX_Activated);
 
 		}
 
@@ -276,7 +276,7 @@ namespace Windows_Mobile_Wiki
 			}
 		}
 		
-		private void ExtFileDialog_Activated(object sender, EventArgs e)
+		private void FileDialogX_Activated(object sender, EventArgs e)
 		{
 			// Reapplied on every activation from the public AllowNewFiles flag.
 			textBox.ReadOnly = !(AllowNewFiles);

@@ -98,8 +98,8 @@ namespace Windows_Mobile_Wiki {
 				case PreferencesStore.MARKUP_DISABLED: btnStrikeDisable.Checked = true; break;
 				case PreferencesStore.MARKUP_SMART: btnStrikeSmart.Checked = true; break;
 			}
-			int hyperlinks = preferenceStore.isLinksEnabled();
-			switch(hyperlinks) {
+			int linksEnabled = preferenceStore.isLinksEnabled();
+			switch(linksEnabled) {
 				case PreferencesStore.MARKUP_ENABLED: btnLinkMarkupEnable.Checked = true; break;
 				case PreferencesStore.MARKUP_DISABLED: btnLinkMarkupDisable.Checked = true; break;
 			}

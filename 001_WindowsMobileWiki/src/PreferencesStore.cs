@@ -1005,9 +1005,9 @@ namespace Windows_Mobile_Wiki
         /*
          * changes to 0, ignore
          */
-        public void setArchiveInterval(TimeSpan en)
+        public void setArchiveInterval(TimeSpan interval)
         {
-            archiveInterval = en;
+            archiveInterval = interval;
         }
 
         public Font GetEditViewFont()

@@ -627,19 +627,19 @@ namespace Windows_Mobile_Wiki
                     foreach (string imgfile in imgfiles)
                     {
                         //relative path from wiki root to pass image file
-                        string pass = imgfile.Replace(getWikiDirPath(), "");
+                        string relpath = imgfile.Replace(getWikiDirPath(), "");
 
                         //if this file path is referenced in the text, copy it across...
-                        if (pagetext.IndexOf(pass.Replace(Path.DirectorySeparatorChar, '\\').TrimStart('\\')) != -1)
+                        if (pagetext.IndexOf(relpath.Replace(Path.DirectorySeparatorChar, '\\').TrimStart('\\')) != -1)
                         {
                             try
                             {
-                                Directory.CreateDirectory(Path.GetDirectoryName(basedir + pass));
-                                File.Copy(imgfile, basedir + pass, true);
+                                Directory.CreateDirectory(Path.GetDirectoryName(basedir + relpath));
+                                File.Copy(imgfile, basedir + relpath, true);
                             }
                             catch (Exception e)
                             {
-                                MessageBox.Show("Failed to export " + pass + " (" + e.Message + ")", "ERROR");
+                                MessageBox.Show("Failed to export " + relpath + " (" + e.Message + ")", "ERROR");
                             }
                         }
                     }
@@ -803,8 +803,8 @@ namespace Windows_Mobile_Wiki
                 //Figure out whether we should remember this back position...
                 if (backStack.Count > 0)
                 {
-                    string muchback = backStack.Peek();
-                    if (!muchback.Equals(newPageName)) //remember back
+                    string prevpage = backStack.Peek();
+                    if (!prevpage.Equals(newPageName)) //remember back
                     {
                         cursorLocation = -1;
                     }
@@ -1584,16 +1584,16 @@ namespace Windows_Mobile_Wiki
         {
             InsertPageLink ipl = new InsertPageLink(pcs.getEditView().SelectedText);
             //form will not return until the user has made a decision
-            DialogResult res = ipl.ShowDialog();
+            ipl.ShowDialog();
             ipl.Dispose();
         }
 
         public void launchInsertImageDialog()
         {
-            InsertImage ipl = new InsertImage(pcs.getEditView().SelectedText);
+            InsertImage ii = new InsertImage(pcs.getEditView().SelectedText);
             //form will not return until the user has made a decision
-            DialogResult res = ipl.ShowDialog();
-            ipl.Dispose();
+            ii.ShowDialog();
+            ii.Dispose();
         }
 
         private static string[] convertSearchArgsToArray(string input, string searchdelim, string searchdelimprefix)
@@ -1605,9 +1605,9 @@ namespace Windows_Mobile_Wiki
             string[] results = new string[count];
             for (int i = 0; i < count; i++)
             {
-                string br = searchdelim + i + "=";
-                int len = br.Length;
-                int start = input.IndexOf(br) + len;
+                string searchprefix = searchdelim + i + "=";
+                int len = searchprefix.Length;
+                int start = input.IndexOf(searchprefix) + len;
                 int end = input.IndexOf(searchdelimprefix, start);
                 results[i] = input.Substring(start, end - start);
             }

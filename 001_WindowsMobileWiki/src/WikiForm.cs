@@ -43,14 +43,14 @@ namespace Windows_Mobile_Wiki
             String dir = null, pageName = null;
             if (args.Length > 0)
             {
-                String args2 = "";
+                String pageFile = "";
                 foreach (String s in args)
-                    args2 += s + " ";
-                args2 = args2.TrimEnd(new char[] { ' ' });
-                if (System.IO.File.Exists(args2))
+                    pageFile += s + " ";
+                pageFile = pageFile.TrimEnd(new char[] { ' ' });
+                if (System.IO.File.Exists(pageFile))
                 {
-                    dir = WikiCommonServices.getBaseDir(args2);
-                    pageName = WikiCommonServices.getBaseFileName(args2);                   
+                    dir = WikiCommonServices.getBaseDir(pageFile);
+                    pageName = WikiCommonServices.getBaseFileName(pageFile);                   
                 }
             }
 
@@ -184,7 +184,7 @@ namespace Windows_Mobile_Wiki
         /// </summary>
         /// <param name="sender">Object calling this event handler method.</param>
         /// <param name="args">Unused event arguments for this handler.</param>
-        private void menuItem1_Click(object sender, EventArgs e)
+        private void leftSoftKey_Click(object sender, EventArgs e)
         {
             this.wcs.toggleGUIMode();
         }
@@ -1009,12 +1009,12 @@ namespace Windows_Mobile_Wiki
         public static String[] identifyRemovableStorage()
         {
             List<String> storages = new List<String>();
-            String[] files = Directory.GetDirectories(Path.DirectorySeparatorChar.ToString());
-            foreach (String file in files)
+            String[] dirs = Directory.GetDirectories(Path.DirectorySeparatorChar.ToString());
+            foreach (String dir in dirs)
             {
-                DirectoryInfo di = new DirectoryInfo(file);
+                DirectoryInfo di = new DirectoryInfo(dir);
                 if ((di.Attributes & FileAttributes.Temporary) == FileAttributes.Temporary)
-                    storages.Add(file);
+                    storages.Add(dir);
             }
             return storages.ToArray(); 
         }
@@ -1179,7 +1179,7 @@ namespace Windows_Mobile_Wiki
         private System.Windows.Forms.MenuItem newBookmarkSoftkey;
         private System.Windows.Forms.MenuItem openBookmarksSoftKey;
         public System.Windows.Forms.MenuItem bookmarksMainSoftKey;
-        public System.Windows.Forms.MenuItem deleteMenuSoftKey;
+        public System.Windows.Forms.MenuItem toolsMenuSoftKey;
         private System.Windows.Forms.MenuItem delCurrentPageSoftKey;
         private System.Windows.Forms.MenuItem showDeleteFormSoftKey;
         private System.Windows.Forms.MenuItem helpMain;
@@ -1277,7 +1277,7 @@ namespace Windows_Mobile_Wiki
             this.templateMenuItem = new System.Windows.Forms.MenuItem();
             this.menuItem8 = new System.Windows.Forms.MenuItem();
             this.symbolsSoftKey = new System.Windows.Forms.MenuItem();
-            this.deleteMenuSoftKey = new System.Windows.Forms.MenuItem();
+            this.toolsMenuSoftKey = new System.Windows.Forms.MenuItem();
             this.searchSoftKey = new System.Windows.Forms.MenuItem();
             this.menuItem10 = new System.Windows.Forms.MenuItem();
             this.delCurrentPageSoftKey = new System.Windows.Forms.MenuItem();
@@ -1349,7 +1349,7 @@ namespace Windows_Mobile_Wiki
             // leftSoftKey
             // 
             this.leftSoftKey.Text = "Edit";
-            this.leftSoftKey.Click += new System.EventHandler(this.menuItem1_Click);
+            this.leftSoftKey.Click += new System.EventHandler(this.leftSoftKey_Click);
             // 
             // rightSoftKey
             // 
@@ -1359,7 +1359,7 @@ namespace Windows_Mobile_Wiki
             this.rightSoftKey.MenuItems.Add(this.homeMenuItem);
             this.rightSoftKey.MenuItems.Add(this.menuItem2);
             this.rightSoftKey.MenuItems.Add(this.menuItem1);
-            this.rightSoftKey.MenuItems.Add(this.deleteMenuSoftKey);
+            this.rightSoftKey.MenuItems.Add(this.toolsMenuSoftKey);
             this.rightSoftKey.MenuItems.Add(this.menuItem6);
             this.rightSoftKey.MenuItems.Add(this.btnZoom);
             this.rightSoftKey.MenuItems.Add(this.menuItem3);
@@ -1530,25 +1530,25 @@ namespace Windows_Mobile_Wiki
             this.symbolsSoftKey.Text = "Symbols bar";
             this.symbolsSoftKey.Click += new System.EventHandler(this.symbolsSoftKey_Click);
             // 
-            // deleteMenuSoftKey
+            // toolsMenuSoftKey
             // 
-            this.deleteMenuSoftKey.MenuItems.Add(this.searchSoftKey);
-            this.deleteMenuSoftKey.MenuItems.Add(this.menuItem10);
-            this.deleteMenuSoftKey.MenuItems.Add(this.delCurrentPageSoftKey);
-            this.deleteMenuSoftKey.MenuItems.Add(this.showDeleteFormSoftKey);
-            this.deleteMenuSoftKey.MenuItems.Add(this.menuItem9);
-            this.deleteMenuSoftKey.MenuItems.Add(this.renamePageSoftKey);
-            this.deleteMenuSoftKey.MenuItems.Add(this.menuItem15);
-            this.deleteMenuSoftKey.MenuItems.Add(this.movePageSoftKey);
-            this.deleteMenuSoftKey.MenuItems.Add(this.menuItem11);
-            this.deleteMenuSoftKey.MenuItems.Add(this.pageNavigatorSoftKey);
-            this.deleteMenuSoftKey.MenuItems.Add(this.backlinksFormSoftKey);
-            this.deleteMenuSoftKey.MenuItems.Add(this.menuItem13);
-            this.deleteMenuSoftKey.MenuItems.Add(this.exportSoftKey);
-            this.deleteMenuSoftKey.MenuItems.Add(this.showInBrowserMenuItem);
-            this.deleteMenuSoftKey.MenuItems.Add(this.menuItem14);
-            this.deleteMenuSoftKey.MenuItems.Add(this.softKeyPreferences);
-            this.deleteMenuSoftKey.Text = "Tools";
+            this.toolsMenuSoftKey.MenuItems.Add(this.searchSoftKey);
+            this.toolsMenuSoftKey.MenuItems.Add(this.menuItem10);
+            this.toolsMenuSoftKey.MenuItems.Add(this.delCurrentPageSoftKey);
+            this.toolsMenuSoftKey.MenuItems.Add(this.showDeleteFormSoftKey);
+            this.toolsMenuSoftKey.MenuItems.Add(this.menuItem9);
+            this.toolsMenuSoftKey.MenuItems.Add(this.renamePageSoftKey);
+            this.toolsMenuSoftKey.MenuItems.Add(this.menuItem15);
+            this.toolsMenuSoftKey.MenuItems.Add(this.movePageSoftKey);
+            this.toolsMenuSoftKey.MenuItems.Add(this.menuItem11);
+            this.toolsMenuSoftKey.MenuItems.Add(this.pageNavigatorSoftKey);
+            this.toolsMenuSoftKey.MenuItems.Add(this.backlinksFormSoftKey);
+            this.toolsMenuSoftKey.MenuItems.Add(this.menuItem13);
+            this.toolsMenuSoftKey.MenuItems.Add(this.exportSoftKey);
+            this.toolsMenuSoftKey.MenuItems.Add(this.showInBrowserMenuItem);
+            this.toolsMenuSoftKey.MenuItems.Add(this.menuItem14);
+            this.toolsMenuSoftKey.MenuItems.Add(this.softKeyPreferences);
+            this.toolsMenuSoftKey.Text = "Tools";
             // 
             // searchSoftKey
             // 

@@ -153,7 +153,7 @@ namespace Windows_Mobile_Wiki
 				gui.insertTimestampSoftkey.Enabled = true;
 				gui.locateSoftKey.Enabled = false;
 				gui.bookmarksMainSoftKey.Enabled = false;
-				gui.deleteMenuSoftKey.Enabled = false;
+				gui.toolsMenuSoftKey.Enabled = false;
 				gui.softKeyReplaceAll.Enabled = true;
 				gui.softkeyWordwrap.Enabled = true;
 				gui.searchSoftKey.Enabled = false;
@@ -193,7 +193,7 @@ namespace Windows_Mobile_Wiki
 				gui.insertTimestampSoftkey.Enabled = false;
 				gui.locateSoftKey.Enabled = true;
 				gui.bookmarksMainSoftKey.Enabled = true;
-				gui.deleteMenuSoftKey.Enabled = true;
+				gui.toolsMenuSoftKey.Enabled = true;
 				gui.softKeyReplaceAll.Enabled = false;
 				gui.softkeyWordwrap.Enabled = false;
 				gui.searchSoftKey.Enabled = true;

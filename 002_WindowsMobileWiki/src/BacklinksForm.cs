@@ -35,7 +35,7 @@ namespace Windows_Mobile_Wiki
 			populateList();
 			// The form wires its own close handler, so deregistration happens however the window
 			// is closed.
-			this.FormClosed += new FormClosedEventHandler(this.NavigatorForm_FormClosed);
+			this.FormClosed += new FormClosedEventHandler(this.BacklinksForm_FormClosed);
 			this.pageList.KeyDown += new KeyEventHandler(this.pageList_KeyDown);
 			this.pageList.KeyPress += new KeyPressEventHandler(this.pageList_KeyPress);
 			this.pageList.MouseDoubleClick += new MouseEventHandler(this.pageList_MouseDoubleClick);
@@ -47,7 +47,7 @@ namespace Windows_Mobile_Wiki
 			searchString = "";
 		}
 
-		private void NavigatorForm_FormClosed(object sender, FormClosedEventArgs e)
+		private void BacklinksForm_FormClosed(object sender, FormClosedEventArgs e)
 		{
 			callback.deregisterPageMonitor(this);
 			callback.deregisterLocationMonitors(this);

@@ -107,8 +107,8 @@ namespace Windows_Mobile_Wiki
             populateList();
 
             cmbPageType.SelectedIndexChanged += new EventHandler(cmbPageType_SelectedIndexChanged);
-            fileList.KeyDown += new KeyEventHandler(pageList_KeyDown);
-            fileList.KeyPress += new KeyPressEventHandler(pageList_KeyPress);
+            fileList.KeyDown += new KeyEventHandler(fileList_KeyDown);
+            fileList.KeyPress += new KeyPressEventHandler(fileList_KeyPress);
             FormClosed += new FormClosedEventHandler(DeletePageForm_FormClosed);
 
             InitialiseSearch();
@@ -119,7 +119,7 @@ namespace Windows_Mobile_Wiki
             this.searchString = "";
         }
 
-        private void pageList_KeyDown(object sender, KeyEventArgs e)
+        private void fileList_KeyDown(object sender, KeyEventArgs e)
         {
             if (fileList.Focused)
             {
@@ -137,7 +137,7 @@ namespace Windows_Mobile_Wiki
                 }
             }
         }
-        private void pageList_KeyPress(object sender, KeyPressEventArgs e)
+        private void fileList_KeyPress(object sender, KeyPressEventArgs e)
         {
             if (fileList.Focused)
             {
@@ -190,7 +190,7 @@ namespace Windows_Mobile_Wiki
             WikiCommonServices wcs = WikiCommonServices.getWCS();
 
             fileList.Items.Clear();
-            string[] s = null;
+            string[] allpages = null;
             string ext;
             bool newestFirst = false;
 
@@ -206,19 +206,19 @@ namespace Windows_Mobile_Wiki
             }
 
             // Load the filenames into the list
-            s = System.IO.Directory.GetFiles(WikiCommonServices.getWCS().getWikiDirPath(), "*" + ext);
+            allpages = System.IO.Directory.GetFiles(WikiCommonServices.getWCS().getWikiDirPath(), "*" + ext);
             fileList.BeginUpdate();
-            for (int i = 0; i < s.Length; i++)
+            for (int i = 0; i < allpages.Length; i++)
             {
-                string f = wcs.fullPathToFriendly(s[i], ext);
+                string friendlyName = wcs.fullPathToFriendly(allpages[i], ext);
 
                 if (newestFirst)
                 {
-                    fileList.Items.Add(f);
+                    fileList.Items.Add(friendlyName);
                 }
                 else
                 {
-                    fileList.Items.Add(f);
+                    fileList.Items.Add(friendlyName);
                 }
             }
             fileList.EndUpdate();

@@ -59,7 +59,7 @@ namespace Windows_Mobile_Wiki
             this.zoomInToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.zoomOutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.goToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.bacjToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.backToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.forwardToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.homeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.insertToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -332,17 +332,17 @@ namespace Windows_Mobile_Wiki
             // goToolStripMenuItem
             // 
             this.goToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.bacjToolStripMenuItem,
+            this.backToolStripMenuItem,
             this.forwardToolStripMenuItem,
             this.homeToolStripMenuItem});
             this.goToolStripMenuItem.Name = "goToolStripMenuItem";
             this.goToolStripMenuItem.Text = "&Go";
             // 
-            // bacjToolStripMenuItem
+            // backToolStripMenuItem
             // 
-            this.bacjToolStripMenuItem.Name = "bacjToolStripMenuItem";
-            this.bacjToolStripMenuItem.Text = "Back";
-            this.bacjToolStripMenuItem.Click += new System.EventHandler(this.backMenuItem_Click);
+            this.backToolStripMenuItem.Name = "backToolStripMenuItem";
+            this.backToolStripMenuItem.Text = "Back";
+            this.backToolStripMenuItem.Click += new System.EventHandler(this.backMenuItem_Click);
             // 
             // forwardToolStripMenuItem
             // 
@@ -824,7 +824,7 @@ namespace Windows_Mobile_Wiki
         private System.Windows.Forms.ToolStripMenuItem zoomInToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem zoomOutToolStripMenuItem;
         public System.Windows.Forms.ToolStripMenuItem goToolStripMenuItem;
-        public System.Windows.Forms.ToolStripMenuItem bacjToolStripMenuItem;
+        public System.Windows.Forms.ToolStripMenuItem backToolStripMenuItem;
         public System.Windows.Forms.ToolStripMenuItem forwardToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem homeToolStripMenuItem;
         public System.Windows.Forms.ToolStripMenuItem insertToolStripMenuItem;

@@ -33,19 +33,19 @@ namespace Windows_Mobile_Wiki
         public DesktopWiki(String[] args)
         {
             String dir = null, pageName = null;
-            String args2 = "";
+            String pageFile = "";
             foreach (String s in args)
             {
                 if (s.Equals(PORTABLE_ARG))
                     this.runAsPortableApp = true;
                 else
-                    args2 += s + " ";
+                    pageFile += s + " ";
             }
-            args2 = args2.TrimEnd(new char[] { ' ' });
-            if (File.Exists(args2))
+            pageFile = pageFile.TrimEnd(new char[] { ' ' });
+            if (File.Exists(pageFile))
             {
-                dir = WikiCommonServices.getBaseDir(args2);
-                pageName = WikiCommonServices.getBaseFileName(args2);
+                dir = WikiCommonServices.getBaseDir(pageFile);
+                pageName = WikiCommonServices.getBaseFileName(pageFile);
             }
 
             //

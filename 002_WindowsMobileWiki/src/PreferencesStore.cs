@@ -143,8 +143,8 @@ namespace Windows_Mobile_Wiki
 			if (!File.Exists(preferenceFilePath))
 				return;
 
-            using (StreamReader htmlReader = new StreamReader(preferenceFilePath)) // closed also when a line fails
-            while ((line = htmlReader.ReadLine()) != null)
+            using (StreamReader input = new StreamReader(preferenceFilePath)) // closed also when a line fails
+            while ((line = input.ReadLine()) != null)
             {
                 if (line.Trim().Length > 0)
                 {
@@ -249,7 +249,7 @@ namespace Windows_Mobile_Wiki
                             case SECTION_BOOKMARKS:
                                 Bookmark bkm = new Bookmark();
                                 bkm.pageName = line;
-                                line = htmlReader.ReadLine();
+                                line = input.ReadLine();
                                 if (line != null)
                                 {
                                     line = line.Trim();
@@ -336,7 +336,7 @@ namespace Windows_Mobile_Wiki
 							// autosave
 							case SECTION_AUTOSAVE:
 								enableAutosave = line.StartsWith(MARKUP_ENABLED_STR);
-								line = htmlReader.ReadLine();
+								line = input.ReadLine();
 								try
 								{
 									autosaveMinutes = Int32.Parse(line);
@@ -356,28 +356,28 @@ namespace Windows_Mobile_Wiki
 								int days = 1;
 								int hours = 0;
 								int mins = 0;
-								line = htmlReader.ReadLine();
-								string[] subline1 = line.Split();
+								line = input.ReadLine();
+								string[] intervalParts = line.Split();
 								try
 								{
-									if (subline1.Length > 0)
-										days = Int32.Parse(subline1[0]);
+									if (intervalParts.Length > 0)
+										days = Int32.Parse(intervalParts[0]);
 								}
 								catch (Exception)
 								{   }
-								line = htmlReader.ReadLine();
+								line = input.ReadLine();
 								try
 								{
-									if (subline1.Length > 1)
-										hours = Int32.Parse(subline1[1]);
+									if (intervalParts.Length > 1)
+										hours = Int32.Parse(intervalParts[1]);
 								}
 								catch (Exception)
 								{   }
-								line = htmlReader.ReadLine();
+								line = input.ReadLine();
 								try
 								{
-									if (subline1.Length > 2)
-										mins = Int32.Parse(subline1[2]);
+									if (intervalParts.Length > 2)
+										mins = Int32.Parse(intervalParts[2]);
 								}
 								catch (Exception)
 								{   }
@@ -418,7 +418,7 @@ namespace Windows_Mobile_Wiki
 								string font = "Courier New";
 								float newsize = 8.25f;
 								font = line;
-								line = htmlReader.ReadLine();
+								line = input.ReadLine();
 								try
 								{
 									newsize = Single.Parse(line);
@@ -898,9 +898,9 @@ namespace Windows_Mobile_Wiki
 			return archiveInterval;
 		}
 
-		public void setArchiveInterval(TimeSpan en)
+		public void setArchiveInterval(TimeSpan interval)
 		{
-			archiveInterval = en;
+			archiveInterval = interval;
 		}
 
 		public Font GetEditViewFont()

@@ -220,12 +220,12 @@ namespace Windows_Mobile_Wiki
                 string pageData = sr.ReadToEnd();
                 commonServices.ClosePageReader(sr);
                 string page = WikiCommonServices.getWCS().fullPathToFriendly(pages[i], WikiCommonServices.WIKI_PAGE_EXTENSION);
-                string pageData2 = page;
+                string pagenameForSearching = page;
                 // case insensitive
                 if (!caseSensitive.Checked)
                 {
                     pageData = pageData.ToLowerInvariant();
-                    pageData2 = page.ToLowerInvariant();
+                    pagenameForSearching = page.ToLowerInvariant();
                 }
                 int count = 0;
                 for (int j = 0; j < lastSearchStrings.Length; j++)
@@ -240,7 +240,7 @@ namespace Windows_Mobile_Wiki
                     }
                     if (searchFields.SelectedItem.Equals(SEARCH_ALL) || searchFields.SelectedItem.Equals(SEARCH_NAMES))
                     {
-                        if (pageData2.IndexOf(lastSearchStrings[j]) != -1)
+                        if (pagenameForSearching.IndexOf(lastSearchStrings[j]) != -1)
                         {
                             count++;
                             continue;
@@ -277,27 +277,27 @@ namespace Windows_Mobile_Wiki
             {
                 return;
             }
-            string s = searchResults.SelectedItem.ToString();
+            string page = searchResults.SelectedItem.ToString();
             string querybase = "";
             for (int i = 0; i < lastSearchStrings.Length; i++)
             {
                 querybase += "search" + i + "=" + lastSearchStrings[i] + "&";
             }
-            s = WikiCommonServices.getUnfriendlyName(s);
-            WikiCommonServices.getWCS().goToPage(s, querybase);
+            page = WikiCommonServices.getUnfriendlyName(page);
+            WikiCommonServices.getWCS().goToPage(page, querybase);
         }
 
-        public void pageActivated(string s1, string s2)
+        public void pageActivated(string wikiloc, string pagename)
         {
             
         }
 
-        public void pageModified(string s1, string s2)
+        public void pageModified(string wikiloc, string pagename)
         {
             
         }
 
-        public void pageCreated(string s1, string s2)
+        public void pageCreated(string wikiloc, string pagename)
         {
             
         }

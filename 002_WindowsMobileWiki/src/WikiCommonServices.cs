@@ -832,8 +832,8 @@ namespace Windows_Mobile_Wiki
 				if (preferences.isArchivingEnabled() && File.Exists(newPageFile))
 				{
 					DateTime lastarchived = File.GetLastWriteTime(newPageFile).Add(preferences.getArchiveInterval());
-					int insufficienttimeelapsed = lastarchived.CompareTo(DateTime.Now);
-					if (insufficienttimeelapsed < 0)
+					int compare = lastarchived.CompareTo(DateTime.Now);
+					if (compare < 0)
 					{
 						renameFile(getWikiDirPath() + newPageName, WIKI_PAGE_EXTENSION, DEL_PAGE_EXTENSION);
 					}
@@ -1512,9 +1512,9 @@ namespace Windows_Mobile_Wiki
 
 		public void launchInsertImageDialog()
 		{
-			InsertImage ipl = new InsertImage(pcs.getEditView().SelectedText);
-			ipl.ShowDialog();
-			ipl.Dispose();
+			InsertImage ii = new InsertImage(pcs.getEditView().SelectedText);
+			ii.ShowDialog();
+			ii.Dispose();
 		}
 		#endregion GlobalAccessibilityMethods
 

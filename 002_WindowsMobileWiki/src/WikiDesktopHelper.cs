@@ -277,7 +277,7 @@ namespace Windows_Mobile_Wiki
         {
             if (gui == null) return; // -export runs without the window
             gui.backMenuItem.Enabled = newval;
-            gui.bacjToolStripMenuItem.Enabled = newval;
+            gui.backToolStripMenuItem.Enabled = newval;
         }
 
         public void handleKeyPresses(object sender, KeyEventArgs e)

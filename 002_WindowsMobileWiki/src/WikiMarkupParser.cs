@@ -414,29 +414,29 @@ namespace Windows_Mobile_Wiki
                                 break;
                             case WIKI_TAG_BULLET: //detect bullet list
                                 {
-                                    int bulletHeadingType = 1;
+                                    int bulletLevel = 1;
                                     if (temp.StartsWith(WIKI_TAG_BULLET6))
                                     {
-                                        bulletHeadingType = 6;
+                                        bulletLevel = 6;
                                     }
                                     else if (temp.StartsWith(WIKI_TAG_BULLET5))
                                     {
-                                        bulletHeadingType = 5;
+                                        bulletLevel = 5;
                                     }
                                     else if (temp.StartsWith(WIKI_TAG_BULLET4))
                                     {
-                                        bulletHeadingType = 4;
+                                        bulletLevel = 4;
                                     }
                                     else if (temp.StartsWith(WIKI_TAG_BULLET3))
                                     {
-                                        bulletHeadingType = 3;
+                                        bulletLevel = 3;
                                     }
                                     else if (temp.StartsWith(WIKI_TAG_BULLET2))
                                     {
-                                        bulletHeadingType = 2;
+                                        bulletLevel = 2;
                                     }
 
-                                    int listLevelsToDraw = bulletHeadingType - numBulletsToDraw;
+                                    int listLevelsToDraw = bulletLevel - numBulletsToDraw;
                                     if (listLevelsToDraw < 0)
                                     {
                                         for (int current = 0; current > listLevelsToDraw; current--)
@@ -452,36 +452,36 @@ namespace Windows_Mobile_Wiki
                                         }
                                     }
                                     body.Append(HTML_TAG_OPEN_LISTITEM);
-                                    j += bulletHeadingType;
+                                    j += bulletLevel;
 
-                                    numBulletsToDraw = bulletHeadingType;
+                                    numBulletsToDraw = bulletLevel;
                                 }
                                 break;
                             case WIKI_TAG_NUMBER: //detect numbered list
                                 {
-                                    int numberHeadingType = 1;
+                                    int numberLevel = 1;
                                     if (temp.StartsWith(WIKI_TAG_NUMBER6))
                                     {
-                                        numberHeadingType = 6;
+                                        numberLevel = 6;
                                     }
                                     else if (temp.StartsWith(WIKI_TAG_NUMBER5))
                                     {
-                                        numberHeadingType = 5;
+                                        numberLevel = 5;
                                     }
                                     else if (temp.StartsWith(WIKI_TAG_NUMBER4))
                                     {
-                                        numberHeadingType = 4;
+                                        numberLevel = 4;
                                     }
                                     else if (temp.StartsWith(WIKI_TAG_NUMBER3))
                                     {
-                                        numberHeadingType = 3;
+                                        numberLevel = 3;
                                     }
                                     else if (temp.StartsWith(WIKI_TAG_NUMBER2))
                                     {
-                                        numberHeadingType = 2;
+                                        numberLevel = 2;
                                     }
 
-                                    int listLevelsToDraw = numberHeadingType - numNumbersToDraw;
+                                    int listLevelsToDraw = numberLevel - numNumbersToDraw;
                                     if (listLevelsToDraw < 0)
                                     {
                                         for (int current = 0; current > listLevelsToDraw; current--)
@@ -497,9 +497,9 @@ namespace Windows_Mobile_Wiki
                                         }
                                     }
                                     body.Append(HTML_TAG_OPEN_LISTITEM);
-                                    j += numberHeadingType;
+                                    j += numberLevel;
 
-                                    numNumbersToDraw = numberHeadingType;
+                                    numNumbersToDraw = numberLevel;
                                 }
                                 break;
                             case WIKI_TAG_TABLE: //detect table
@@ -1138,16 +1138,15 @@ namespace Windows_Mobile_Wiki
                                     else if (innerPagePath.Equals(MACRO_BACKLINKS))
                                     {
                                         innerPagePath = WikiCommonServices.GenerateBacklinksMarkup(wcs, wcs.fullPathToFriendly(wikiPagePath, WikiCommonServices.WIKI_PAGE_EXTENSION));
-                                        StringBuilder link;
-                                        link = parseWikiFile(innerPagePath, prefs, pcs, -1, searchStrings, exportPage, nestlevel + 1);
-                                        if (link == null)
+                                        innerPageHtml = parseWikiFile(innerPagePath, prefs, pcs, -1, searchStrings, exportPage, nestlevel + 1);
+                                        if (innerPageHtml == null)
                                         {
                                             body.Append(HTML_TAG_OPEN_MISSINGINNERPAGE + outterLink.ToString() + HTML_TAG_CLOSE_MISSINGINNERPAGE);
                                         }
                                         else
                                         {
                                             body.Append(HTML_TAG_OPEN_INNERPAGE);
-                                            body.Append(link);
+                                            body.Append(innerPageHtml);
                                             body.Append(HTML_TAG_CLOSE_INNERPAGE);
                                         }
                                         File.Delete(innerPagePath);
@@ -1155,16 +1154,15 @@ namespace Windows_Mobile_Wiki
                                     else
                                     {
                                         innerPagePath = wcs.friendlyNameToFullPath(innerPagePath, WikiCommonServices.WIKI_PAGE_EXTENSION);
-                                        StringBuilder link;
-                                        link = parseWikiFile(innerPagePath, prefs, pcs, -1, searchStrings, exportPage, nestlevel + 1);
-                                        if (link == null)
+                                        innerPageHtml = parseWikiFile(innerPagePath, prefs, pcs, -1, searchStrings, exportPage, nestlevel + 1);
+                                        if (innerPageHtml == null)
                                         {
                                             body.Append(HTML_TAG_OPEN_MISSINGINNERPAGE + outterLink.ToString() + HTML_TAG_CLOSE_MISSINGINNERPAGE);
                                         }
                                         else
                                         {
                                             body.Append(HTML_TAG_OPEN_INNERPAGE);
-                                            body.Append(link);
+                                            body.Append(innerPageHtml);
                                             if (prefs.areNestedPageLinksEnabled() && exportPage == EXPORT_OFF)
                                             {
                                                 body.Append("<div class=\"innerlink\">");
@@ -1431,15 +1429,15 @@ namespace Windows_Mobile_Wiki
             }
 
             // search highlighting
-            String inputLine2 = null;
+            String highlightedHtml = null;
             if (searchStrings.Length > 0)
             {
-                inputLine2 = body.ToString();
+                highlightedHtml = body.ToString();
                 for (int index = 0; index < searchStrings.Length; index++)
                 {
-                    inputLine2 = parseHTMLLine(inputLine2, searchStrings[index]);
+                    highlightedHtml = parseHTMLLine(highlightedHtml, searchStrings[index]);
                 }
-                body = new StringBuilder(inputLine2);
+                body = new StringBuilder(highlightedHtml);
             }
 
             return body;

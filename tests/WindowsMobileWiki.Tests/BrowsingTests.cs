@@ -116,7 +116,7 @@ public class BrowsingTests : IDisposable
 	[Fact]
 	public void InsertsPageLinkInEditMode()
 	{
-		Click("menuItem1_Click");
+		Click("leftSoftKey_Click");
 		WhenShown<InsertPageLink>(dialog =>
 		{
 			Field<ComboBox>(dialog, "pageList").SelectedItem = "Other";
@@ -130,7 +130,7 @@ public class BrowsingTests : IDisposable
 	[Fact]
 	public void InsertsGeneratedIndexInEditMode()
 	{
-		Click("menuItem1_Click");
+		Click("leftSoftKey_Click");
 		Click("indexSoftKey_Click");
 
 		Assert.Equal("Made from template- [homepage]\n- [Other]\n\n", form.editView.Text);
@@ -139,7 +139,7 @@ public class BrowsingTests : IDisposable
 	[Fact]
 	public void InsertsDrawingWhosePictureHoldsTheLines()
 	{
-		Click("menuItem1_Click");
+		Click("leftSoftKey_Click");
 		WhenShown<Canvas>(canvas =>
 		{
 			Call(canvas, "pictureBox_MouseDown", null, new MouseEventArgs(MouseButtons.Left, 1, 20, 30, 0));

@@ -58,7 +58,7 @@ public class MobileJobsTests : IDisposable
 	[Fact]
 	public void FindSelectsTheMatchAndFindNextTheOneAfter()
 	{
-		Click("menuItem1_Click");
+		Click("leftSoftKey_Click");
 		form.editView.Text = "a cat, a Cat";
 		form.editView.Select(0, 0);
 		WhenShown<FindForm>(find =>
@@ -80,7 +80,7 @@ public class MobileJobsTests : IDisposable
 		File.WriteAllText(root + "/b.png", "b");
 		Directory.CreateDirectory(wiki + "imgs");
 		File.WriteAllText(wiki + "imgs/a.png", "a");
-		Click("menuItem1_Click");
+		Click("leftSoftKey_Click");
 		form.editView.Text = "";
 		foreach (string picture in new[] { root + "/b.png", wiki + "imgs/a.png" })
 		{
@@ -105,7 +105,7 @@ public class MobileJobsTests : IDisposable
 	[Fact]
 	public void TimestampAndSymbolButtonsInsertAtTheCursor()
 	{
-		Click("menuItem1_Click");
+		Click("leftSoftKey_Click");
 		form.editView.Text = "word\r\nend";
 		// bold on a selection first: the inserts after it must not overwrite the text that follows
 		form.editView.Select(0, 4);
@@ -271,7 +271,7 @@ public class MobileJobsTests : IDisposable
 	[Fact]
 	public void HeadingBulletAndNumberPrefixTheLineOfTheCursorAndEachLineOfASelection()
 	{
-		Click("menuItem1_Click");
+		Click("leftSoftKey_Click");
 		// typed text, whose lines end as the text box ends them here
 		form.editView.Text = "Title line\nsecond line\nthird line";
 		form.editView.Select(13, 0);
@@ -290,10 +290,10 @@ public class MobileJobsTests : IDisposable
 	[Fact]
 	public void PreferencesAndZoomAreKeptAfterRestart()
 	{
-		Click("menuItem1_Click");
+		Click("leftSoftKey_Click");
 		float size = form.editView.Font.Size;
 		Click("btnZoomIn_Click");
-		Click("menuItem1_Click");
+		Click("leftSoftKey_Click");
 		WhenShown<Preferences>(preferences =>
 		{
 			Field<RadioButton>(preferences, "btnBoldDisable").Checked = true;
@@ -331,7 +331,7 @@ public class MobileJobsTests : IDisposable
 	{
 		File.WriteAllText(root + "/shot.jpg", "shot");
 		WikiCommonServices.getWCS().goToPage("Other");
-		Click("menuItem1_Click");
+		Click("leftSoftKey_Click");
 		form.editView.Text = "";
 		// the camera stand-in asks for the picture with the runtime's open file dialog
 		WhenShown<Form>(camera =>
