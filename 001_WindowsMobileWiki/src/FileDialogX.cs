@@ -225,11 +225,10 @@ namespace Windows_Mobile_Wiki
 				path = node.Text + System.IO.Path.DirectorySeparatorChar + path;
 			}
 			// Trim off the directory separators at the front if any.
-			string trimmed=path;
 			// Strips the doubled separator contributed by the root's own "\" text, so the example
 			// becomes "\Docs\a.txt" after the prefix is added back. The root alone gives "" and
 			// then "\".
-			path=trimmed.TrimStart('\\', System.IO.Path.DirectorySeparatorChar);
+			path=path.TrimStart('\\', System.IO.Path.DirectorySeparatorChar);
 			// Always return with a single \ at front (the parser allows ommiting backslashes at front. We want uniformity.
 			return System.IO.Path.DirectorySeparatorChar + path;
 		}

@@ -242,11 +242,11 @@ namespace Windows_Mobile_Wiki
         private void enableEditViewContextMenu()
         {
             // (first initialize the extra controls dll)
-            int init_result = SHInitExtraControls();
+            SHInitExtraControls();
             // As in the search form, a zero-size SIPPREF child window is created on this form's
             // handle after SHInitExtraControls, which makes the native window exist during
             // construction.
-            IntPtr hWnd = CreateWindowEx(0, WC_SIPPREF, "", WS_CHILD, 0, 0, 0, 0, this.Handle, IntPtr.Zero, IntPtr.Zero, IntPtr.Zero);
+            CreateWindowEx(0, WC_SIPPREF, "", WS_CHILD, 0, 0, 0, 0, this.Handle, IntPtr.Zero, IntPtr.Zero, IntPtr.Zero);
         }
     }
 }

@@ -326,11 +326,11 @@ namespace Windows_Mobile_Wiki
         private void enableEditViewContextMenu()
         {
             // (first initialize the extra controls dll)
-            int init_result = SHInitExtraControls();
+            SHInitExtraControls();
             // After SHInitExtraControls, a zero-size child window of the SIPPREF class is created
             // with this form as its parent. Reading Handle forces the form's native window to
             // exist during construction.
-            IntPtr hWnd = CreateWindowEx(0, WC_SIPPREF, "", WS_CHILD, 0, 0, 0, 0, this.Handle, IntPtr.Zero, IntPtr.Zero, IntPtr.Zero);
+            CreateWindowEx(0, WC_SIPPREF, "", WS_CHILD, 0, 0, 0, 0, this.Handle, IntPtr.Zero, IntPtr.Zero, IntPtr.Zero);
         }
 
     }

@@ -423,8 +423,7 @@ namespace Windows_Mobile_Wiki
                 if (dir != null && file != null)
                 {
                     this.wcs.setWikiDirPath(dir);
-                    Uri url = new Uri(this.pcs.getWebpagePathWithoutId() + file);
-                    this.browseView.Url = url;
+                    this.browseView.Url = new Uri(this.pcs.getWebpagePathWithoutId() + file);
                     foreach (MenuItem m in this.locateSoftKey.MenuItems)
                         if (m == this.customLocSoftKey)
                             m.Checked = true; // Set check box

@@ -292,8 +292,7 @@ namespace Windows_Mobile_Wiki
                             case SECTION_LAST_X:
                                 try
                                 {
-                                    int x = Convert.ToInt32(line.Trim());
-                                    lastKnownDimensions.X = x;
+                                    lastKnownDimensions.X = Convert.ToInt32(line.Trim());
                                 }
                                 catch (Exception)
                                 { }
@@ -302,8 +301,7 @@ namespace Windows_Mobile_Wiki
                             case SECTION_LAST_Y:
                                 try
                                 {
-                                    int y = Convert.ToInt32(line.Trim());
-                                    lastKnownDimensions.Y = y;
+                                    lastKnownDimensions.Y = Convert.ToInt32(line.Trim());
                                 }
                                 catch (Exception)
                                 { }
@@ -312,8 +310,7 @@ namespace Windows_Mobile_Wiki
                             case SECTION_LAST_HEIGHT:
                                 try
                                 {
-                                    int h = Convert.ToInt32(line.Trim());
-                                    lastKnownDimensions.Height = h;
+                                    lastKnownDimensions.Height = Convert.ToInt32(line.Trim());
                                 }
                                 catch (Exception)
                                 { }
@@ -322,8 +319,7 @@ namespace Windows_Mobile_Wiki
                             case SECTION_LAST_WIDTH:
                                 try
                                 {
-                                    int w = Convert.ToInt32(line.Trim());
-                                    lastKnownDimensions.Width = w;
+                                    lastKnownDimensions.Width = Convert.ToInt32(line.Trim());
                                 }
                                 catch (Exception)
                                 { }
@@ -407,8 +403,7 @@ namespace Windows_Mobile_Wiki
 							case SECTION_RIGHTDOCK:
 								try
 								{
-									int x = Convert.ToInt32(line.Trim());
-									rightDockContents = x;
+									rightDockContents = Convert.ToInt32(line.Trim());
 								}
 								catch (Exception)
 								{ }

@@ -302,8 +302,7 @@ namespace Windows_Mobile_Wiki
         private void setBrowserFontSize(int fontSize)
         {
             // get hook onto the IE object.
-            WebBrowser browser = getBrowseView();
-            SHDocVw.InternetExplorer ie = (SHDocVw.InternetExplorer)browser.ActiveXInstance;
+            SHDocVw.InternetExplorer ie = (SHDocVw.InternetExplorer)getBrowseView().ActiveXInstance;
             object automation = fontSize; // change the font size
             object ptr = null;
             ie.ExecWB(SHDocVw.OLECMDID.OLECMDID_ZOOM, SHDocVw.OLECMDEXECOPT.OLECMDEXECOPT_DONTPROMPTUSER,
